@@ -1,0 +1,512 @@
+using System;
+using System.Drawing;
+using System.IO;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Media;
+using System.Windows.Shapes;
+
+using Color = System.Drawing.Color;
+using MessageBox = BRAVIREN.Messaging.Codes.Messenger;
+using BRAVIREN.DoctorsOffice.Data.Entities;
+
+
+namespace BRAVIREN.DoctorsOffice.Paraph.Controls
+{
+    /// <summary>
+    /// Interaction logic for PatientParaphView.xaml
+    /// </summary>
+    public partial class PatientParaphView : UserControl
+    {
+        #region Objects Defenition
+
+        ParaphManager.Canvas canvas;
+
+        //Patient parent of this parahp
+        Patient _Patient = null;
+        System.Drawing.Image loadedImage;
+
+        
+        #region Objects
+
+        private enum ActiveObjectType
+        {
+            None, Line, Box, Circle, Sign
+        }
+
+        ActiveObjectType objectType = ActiveObjectType.None;
+        ParaphManager.IParaphObject sampleObject = null;
+        ParaphManager.Line sampleLine = null;
+        ParaphManager.Box sampleBox = null;
+        ParaphManager.Circle sampleCircle = null;
+        ParaphManager.Sign sampleSign = null;
+
+        ParaphManager.IParaphObject ActiveObject
+        {
+            get { return canvas.ActiveParaphObject; }
+            // Setting this property only deactivates the current object; any non-null value throws
+            // InvalidOperationException, so callers write "ActiveObject = null" to mean "deselect
+            // whatever is active on the canvas".
+            set { if (value != null) throw (new InvalidOperationException()); canvas.DeactivateActiveParaphObject(); }
+        }
+
+        #endregion
+
+
+        #region Properties
+
+        Color currentColor = Color.Black;
+        int currentLineWidth = 0;
+        bool isInMultiPartObjectCreationMode = false;
+
+        public static readonly DependencyProperty ObjectFontProperty
+           = DependencyProperty.Register("ObjectFont",
+                                       typeof(System.Windows.Media.FontFamily),
+                                       typeof(PatientParaphView),
+                                       new FrameworkPropertyMetadata(new System.Windows.Media.FontFamily("tahoma"), OnFontPropertyChanged));
+
+        public static readonly DependencyProperty ObjectFontSizeProperty
+            = DependencyProperty.Register("ObjectFontSize",
+                                        typeof(double),
+                                        typeof(PatientParaphView),
+                                        new FrameworkPropertyMetadata(12.0, OnFontSizePropertyChanged));
+
+        public static readonly DependencyProperty ObjectFontColorProperty
+            = DependencyProperty.Register("ObjectFontColor",
+                                        typeof(System.Drawing.Color),
+                                        typeof(PatientParaphView),
+                                        new FrameworkPropertyMetadata(Color.Black, OnFontColorPropertyChanged));
+
+         public static readonly DependencyProperty ObjectBrushSizeProperty
+            = DependencyProperty.Register("ObjectBrushSize",
+                                        typeof(int),
+                                        typeof(PatientParaphView),
+                                        new FrameworkPropertyMetadata(25, OnBrushSizePropertyChanged));
+
+        public static readonly DependencyProperty ObjectTransparencyProperty
+          = DependencyProperty.Register("ObjectTransparency",
+                                      typeof(int),
+                                      typeof(PatientParaphView),
+                                      new FrameworkPropertyMetadata(25, OnTransparencyPropertyChanged));
+
+
+        /// <summary>
+        /// These static fields mirror the dependency properties for all instances and hold their
+        /// type defaults until the first change callback runs. Registered defaults such as 12.0 or
+        /// 25 never reach them.
+        /// </summary>
+        static System.Windows.Media.FontFamily _objectFontFamily;
+        static double _objectFontSize;
+        static Color _objectFontColor;
+        static int _objectBrushSize;
+        static int _objectTransparency;
+
+        public FilePage ActivePage { get; set; }
+        
+        #endregion
+
+        int currentTransparency = 0;
+
+        #endregion
+
+        #region Initialize and UserControl
+        public PatientParaphView()
+        {
+            InitializeComponent();
+            initSampleObjects();
+        }
+
+        public void LoadPatient(Patient patient)
+        {
+            _Patient = patient;
+            // Passing null clears the patient but leaves the pages already shown in place.
+            if (_Patient == null) return;
+            
+            LoadPages();
+        }
+
+        private void LoadPages()
+        {
+            viewer.Children.Clear();
+            foreach (FilePage p in _Patient.FilePages)
+            {
+                 ShowPage(p);
+            }
+        }
+
+        public void AddPage(FilePage page)
+        {
+            // AddPage assumes a patient has already been loaded and adds the page to the patient's
+            // collection before displaying it.
+            _Patient.FilePages.Add(page);
+            ShowPage(page);
+        }
+
+        private void ShowPage(FilePage page)
+        {
+            try
+            {
+                System.Drawing.Image img = BRAVIREN.PersianUtils.ImageUtils.Imaging.FromByteArray(page.Picture);
+                // Like canvas, this field is overwritten for every page and keeps the image of the
+                // last page shown.
+                loadedImage = img;
+                var pb = new System.Windows.Forms.PictureBox();
+                pb.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
+                // The PictureBox name is built from the page ID, and the page itself goes in Tag
+                // so that MouseEnter can recover which page is under the pointer.
+                pb.Name = "pb" + page.ID;
+                pb.Image = img;
+                pb.Tag = page;
+
+                // Each shown page replaces this field with its own canvas, so after LoadPages the
+                // field refers to the last page's canvas. The tool methods and z-order methods act
+                // on that canvas only.
+                canvas = new ParaphManager.Canvas(pb);
+                canvas.ActiveParaphObjectChanged += new ParaphManager.ActiveParaphObjectChangedDelegate(canvas_ActiveParaphObjectChanged);
+                pb.MouseEnter += paraphPictureBox_MouseEnter;
+
+                if (page.Paraph != null)
+                {
+                    ParaphManager.Paraph p = new ParaphManager.Paraph((int) page.ID, (int) page.UserID, page.Date, page.Description);
+                    p.SetBytes(page.Paraph);
+                    canvas.AddParaph(p);
+                    // The stored paraph bytes are given to the canvas twice, once through the
+                    // Paraph object and once as the active paraph's data, in that order.
+                    canvas.SetActiveParaphData(page.Paraph);
+                }
+
+                pb.Refresh();
+
+                var container = new System.Windows.Forms.Integration.WindowsFormsHost();
+                container.Margin = new Thickness(10);
+                container.VerticalAlignment = VerticalAlignment.Center;
+                container.HorizontalAlignment = HorizontalAlignment.Center;
+                container.Child = pb;
+
+                viewer.Children.Add(container);
+            }
+            catch
+            {
+                // Any failure while decoding or hosting a page is caught here, so one bad page
+                // shows an error message and the remaining pages still load.
+                MessageBox.Show("خطا!", "سیستم قادر به نمایش صفحه نمی باشد!!!", BRAVIREN.Messaging.Codes.MessengerTypes.Error, BRAVIREN.Messaging.Codes.MessengerButtons.OK);
+            }
+        }
+
+        void paraphPictureBox_MouseEnter(object sender, EventArgs e)
+        {
+            // The hovered PictureBox becomes the active box and its page becomes ActivePage. Only
+            // PictureBoxes created in ShowPage subscribe to this handler, so Tag always holds a
+            // FilePage.
+            activeBox = sender as System.Windows.Forms.PictureBox;
+            ActivePage = activeBox.Tag as FilePage;
+        }
+
+        void canvas_ActiveParaphObjectChanged(ParaphManager.IParaphObject newActiveParaphObject)
+        {
+            // The canvas now has its own active object, so the tool sample is dropped and the
+            // property values are read back from the new active object.
+            sampleObject = null;
+
+            loadProperties();
+            loadPropertiesValues();
+            // The active box is null until the pointer has entered some page, so nothing is
+            // repainted before then.
+            if (activeBox != null) activeBox.Refresh();
+        }
+        #endregion
+
+        #region Methods
+
+        private void loadProperties()
+        {
+        }
+
+        private void loadPropertiesValues()
+        {
+            // A selected canvas object takes precedence over the tool sample. If neither exists,
+            // the current settings stay as they are.
+            ParaphManager.IParaphObject obj = sampleObject;
+            if (ActiveObject != null) obj = ActiveObject;
+            if (obj == null) return;
+
+            if (obj is ParaphManager.ITransparencyProperty)
+                currentTransparency = (((ParaphManager.ITransparencyProperty)obj).Transparency - 55) / 40;
+            if (obj is ParaphManager.ILineWidthProperty)
+            {
+                if (obj is ParaphManager.Sign)
+                    currentLineWidth = ((ParaphManager.ILineWidthProperty)obj).LineWidth;
+                else if (obj is ParaphManager.Line)
+                    currentLineWidth = (((ParaphManager.ILineWidthProperty)obj).LineWidth - 20) / 5;
+            }
+            if (obj is ParaphManager.IColorProperty)
+                currentColor = ((ParaphManager.IColorProperty)obj).Color;
+        }
+
+        #endregion
+        
+        private void initSampleObjects()
+        {
+            sampleBox = new ParaphManager.Box();
+            sampleBox.SetStartPoint(30, 15);
+            sampleBox.SetEndPoint(180, 100);
+            sampleBox.Color = System.Drawing.Color.LightGreen;
+            sampleBox.Transparency = 150;
+
+            sampleCircle = new ParaphManager.Circle();
+            sampleCircle.SetStartPoint(30, 15);
+            sampleCircle.SetEndPoint(180, 100);
+            sampleCircle.Color = System.Drawing.Color.LightBlue;
+            sampleCircle.Transparency = 150;
+
+            sampleLine = new ParaphManager.Line();
+            sampleLine.SetStartPoint(30, 55);
+            sampleLine.SetEndPoint(180, 55);
+            sampleLine.Transparency = 150;
+            sampleLine.LineWidth = 25;
+
+            sampleSign = new ParaphManager.Sign();
+            initSampleSign();
+        }
+
+        private void initSampleSign()
+        {
+            // The sign tool always starts in black with a pen width of 2, and this also resets the
+            // shared currentColor and currentLineWidth fields.
+            currentColor = Color.Black;
+            sampleSign.Color = currentColor;
+            currentLineWidth = 2;
+            sampleSign.LineWidth = currentLineWidth;
+            
+            // The sample sign is cleared and rebuilt as a single part, so it never accumulates
+            // strokes across resets.
+            sampleSign.DeleteAllParts();
+            sampleSign.AddPart();
+            sampleSign.AddPoint(20, 40);            
+            sampleSign.AddPoint(25, 42);            
+            sampleSign.AddPoint(28, 53);            
+            sampleSign.AddPoint(37, 68);            
+            sampleSign.AddPoint(59, 40);            
+            sampleSign.AddPoint(64, 33);            
+            sampleSign.AddPoint(80, 35);            
+            sampleSign.AddPoint(110, 69);            
+            sampleSign.AddPoint(136, 75);            
+            sampleSign.AddPoint(156, 65);            
+            sampleSign.AddPoint(170, 48);            
+        }
+
+        public void FreeTool()
+        {
+            sampleObject = null;
+            ActiveObject = null;
+
+            loadProperties();
+            objectType = ActiveObjectType.None;
+        }
+
+        public void LineTool()
+        {
+            ActiveObject = null;
+            
+            // Unlike the box and circle tools, which reuse one shared sample, each call creates a
+            // fresh fully opaque (255) green line sample.
+            sampleLine = new ParaphManager.Line();
+            sampleLine.Color = Color.Green;
+            sampleLine.SetStartPoint(30, 55);
+            sampleLine.SetEndPoint(180, 55);
+            sampleLine.Transparency = 255;            
+            sampleLine.LineWidth = 25;
+            sampleObject = sampleLine;
+
+            loadProperties();
+            loadPropertiesValues();
+
+            canvas.SetObjectCreationMode(sampleObject);
+        }
+
+        public void BoxTool()
+        {
+            ActiveObject = null;
+            sampleObject = sampleBox;
+
+            loadProperties();
+            loadPropertiesValues();
+
+            canvas.SetObjectCreationMode(sampleObject);
+        }
+
+        public void CycleTool()
+        {
+            ActiveObject = null;
+            sampleObject = sampleCircle;
+
+            loadProperties();
+            loadPropertiesValues();
+
+            canvas.SetObjectCreationMode(sampleObject);
+        }
+
+        public void ImageTool()
+        {
+           var dialog = new Microsoft.Win32.OpenFileDialog();            
+            var result = dialog.ShowDialog();
+            if (result == true)
+            {
+                string filename = dialog.FileName;
+
+                // The whole file is read into memory and the stream is closed before building the
+                // ImageBox, so the ImageBox receives its own MemoryStream rather than a stream on
+                // the open file.
+                FileStream fs = new FileStream(filename, FileMode.Open);
+                fs.Seek(0, SeekOrigin.Begin);
+                byte[] bytes = new byte[fs.Length];
+                fs.Read(bytes, 0, (int)fs.Length);
+                fs.Close();
+
+                MemoryStream ms = new System.IO.MemoryStream(bytes);
+
+                ActiveObject = null;
+                var img = new BRAVIREN.ParaphManager.ImageBox(ms);
+                // Inserted pictures are created with IsResizable set to false.
+                img.IsResizable = false;
+                canvas.SetObjectCreationMode(img);
+            }
+        }
+
+        public void TextTool()
+        {
+            ActiveObject = null;
+            ParaphManager.TypedText t = new ParaphManager.TypedText();
+
+            canvas.SetObjectCreationMode(t);
+        }
+
+        public void SignTool()
+        {
+            // The sign button works as a toggle: the first call enters multi-part creation mode,
+            // and the next call ends creation on the canvas and clears the sample.
+            isInMultiPartObjectCreationMode = !isInMultiPartObjectCreationMode;
+
+            if (isInMultiPartObjectCreationMode)
+            {
+                ActiveObject = null;
+                sampleObject = sampleSign;
+
+                loadProperties();
+                loadPropertiesValues();
+
+                canvas.SetObjectCreationMode(sampleObject);
+            }
+            else { sampleObject = null; canvas.EndCreationMode(); }
+            
+        }
+
+        public void BringActiveObjectToFront()
+        {
+            canvas.BringActiveParaphObjectToFront();
+        }
+
+        public void BringActiveObjectToTop()
+        {
+            canvas.BringActiveParaphObjectToFrontAll();
+        }
+
+        public void SendActiveObjectToBack()
+        {
+            canvas.SendActiveParaphObjectToBack();
+        }
+
+        public void SendActiveObjectToBottom()
+        {
+            canvas.SendActiveParaphObjectToBackAll();
+        }
+
+        System.Windows.Forms.PictureBox activeBox = null;
+
+
+        #region Properties Handling
+
+        /// <summary>
+        /// The getter reads a static field that the change callback updates, not GetValue. All
+        /// instances therefore share the last font set on any of them, and the getter returns the
+        /// field's default until a value is actually set.
+        /// </summary>
+        public System.Windows.Media.FontFamily ObjectFont
+        {
+            get { return _objectFontFamily; }
+            set
+            {
+                SetValue(ObjectFontProperty, value);
+            }
+        }
+
+
+        public double ObjectFontSize
+        {
+            get { return _objectFontSize; }
+            set { SetValue(ObjectFontSizeProperty, value); }
+        }
+
+        public Color ObjectFontColor
+        {
+            get { return _objectFontColor; }
+            set { SetValue(ObjectFontColorProperty, value); }
+        }
+
+        public int ObjectBrushSize
+        {
+            get { return _objectBrushSize; }
+            set { SetValue(ObjectBrushSizeProperty, value); }
+        }
+
+        public int ObjectTransparency
+        {
+            get { return _objectTransparency; }
+            set { SetValue(ObjectTransparencyProperty, value); }
+        }
+
+        #endregion
+
+        #region Callbacks
+
+        private static void OnFontPropertyChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
+        {
+            var ParaphObject = d as PatientParaphView;
+            var valuePropertyValue = (System.Windows.Media.FontFamily)e.NewValue;
+            // The value is stored in a field shared by every PatientParaphView, and the instance
+            // in d is not used.
+            _objectFontFamily = valuePropertyValue;
+        }
+
+
+        private static void OnFontSizePropertyChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
+        {
+            var ParaphObject = d as PatientParaphView;
+            var valuePropertyValue = (double)e.NewValue;
+            _objectFontSize = valuePropertyValue;
+        }
+
+        private static void OnFontColorPropertyChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
+        {
+            var ParaphObject = d as PatientParaphView;
+            var valuePropertyValue = (Color)e.NewValue;
+            _objectFontColor = valuePropertyValue;
+        }
+
+        private static void OnBrushSizePropertyChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
+        {
+            var ParaphObject = d as PatientParaphView;
+            var valuePropertyValue = (int)e.NewValue;
+            _objectBrushSize = valuePropertyValue;
+        }
+
+        private static void OnTransparencyPropertyChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
+        {
+            var ParaphObject = d as PatientParaphView;
+            var valuePropertyValue = (int)e.NewValue;
+            _objectTransparency = valuePropertyValue;
+        }
+
+        #endregion
+    }
+}
