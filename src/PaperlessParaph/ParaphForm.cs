@@ -10,10 +10,10 @@ using Automation.Configuration;
 using BRAVIREN.DoctorsOffice.Data.Entities;
 using BRAVIREN.DoctorsOffice.Paraph;
 using BRAVIREN.DoctorsOffice.Paraph.Windows;
-using PA.Exceptions.Providers;
-using PA.Messaging.Codes;
-using PA.ParaphManager;
-using PA.PersianUtils.ImageUtils;
+using BRAVIREN.Exceptions.Providers;
+using BRAVIREN.Messaging.Codes;
+using BRAVIREN.ParaphManager;
+using BRAVIREN.PersianUtils.ImageUtils;
 using Stimulsoft.Base.Drawing;
 using Stimulsoft.Report;
 using Stimulsoft.Report.Components;
@@ -1111,7 +1111,7 @@ namespace PaperlessParaph
                 // AutoSize keeps the box the same size as the scan, so the canvas's coordinates
                 // match the image's pixels.
                 pb.SizeMode = PictureBoxSizeMode.AutoSize;
-                pb.Image = PA.PersianUtils.ImageUtils.Imaging.FromByteArray(page.Picture);
+                pb.Image = BRAVIREN.PersianUtils.ImageUtils.Imaging.FromByteArray(page.Picture);
                 loadedImage = pb.Image;
                 Canvas convas = new Canvas(pb);
                 convas.ActiveParaphObjectChanged += canvas_ActiveParaphObjectChanged;
@@ -1601,6 +1601,7 @@ namespace PaperlessParaph
             this.samplePictureBox.TabIndex = 70;
             this.samplePictureBox.TabStop = false;
             this.samplePictureBox.Visible = false;
+            this.samplePictureBox.Paint += new System.Windows.Forms.PaintEventHandler(this.samplePictureBox_Paint);
             // 
             // FormPrintPreviewDialog
             // 

@@ -313,6 +313,7 @@ namespace PaperlessParaph
             this.samplePictureBox.TabIndex = 70;
             this.samplePictureBox.TabStop = false;
             this.samplePictureBox.Visible = false;
+            this.samplePictureBox.Paint += new System.Windows.Forms.PaintEventHandler(this.samplePictureBox_Paint);
             // 
             // FormPrintPreviewDialog
             // 

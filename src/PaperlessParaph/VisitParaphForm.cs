@@ -11,7 +11,6 @@ using Paperless.ParaphControls;
 
 using BRAVIREN.Exceptions.Providers;
 using BRAVIREN.Messaging.Codes;
-using BRAVIREN.Exceptions.Code;
 using BRAVIREN.DoctorsOffice.Data.Entities;
 
 namespace PaperlessParaph
@@ -161,7 +160,7 @@ namespace PaperlessParaph
             }
             catch (Exception ex)
             {
-                Messenger.Show("خطا!", "سیستم قادر به نمایش صفحه نمی باشد!!!\n" + ExceptionRapper.RapException(ex), MessengerTypes.Error, MessengerButtons.Ok);
+                Messenger.Show("خطا!", "سیستم قادر به نمایش صفحه نمی باشد!!!\n" + ExceptionRapper.RapException(ex), MessengerTypes.Error, MessengerButtons.OK);
                 return;
             }
         }
@@ -815,7 +814,7 @@ namespace PaperlessParaph
             }
             catch (Exception ex)
             {
-                Messenger.Show("خطا!", ExceptionRapper.RapException(ex), MessengerTypes.Error, MessengerButtons.Ok);
+                Messenger.Show("خطا!", ExceptionRapper.RapException(ex), MessengerTypes.Error, MessengerButtons.OK);
                 // After the error is shown, pending data changes are cancelled. The done marker
                 // below is set on both paths.
                 FilePageDataProvider.CancelChanges();
@@ -878,7 +877,7 @@ namespace PaperlessParaph
             }
             catch (System.Drawing.Printing.InvalidPrinterException)
             {
-                Messenger.Show("خطا!", "خطا در تشخیص ابزار چاپ", MessengerTypes.Error, MessengerButtons.Ok);
+                Messenger.Show("خطا!", "خطا در تشخیص ابزار چاپ", MessengerTypes.Error, MessengerButtons.OK);
             }
         }
 
@@ -891,7 +890,7 @@ namespace PaperlessParaph
             }
             catch (System.Drawing.Printing.InvalidPrinterException)
             {
-                Messenger.Show("خطا!", "خطا در تشخیص ابزار چاپ", MessengerTypes.Error, MessengerButtons.Ok);
+                Messenger.Show("خطا!", "خطا در تشخیص ابزار چاپ", MessengerTypes.Error, MessengerButtons.OK);
 
             }
         }

@@ -7,7 +7,7 @@ using System.Windows.Input;
 using DevExpress.Xpf.Grid;
 using BRAVIREN.UserAuthentication.Codes;
 using WindowsFunctions;
-using Arya.Windows.Utils;
+using Melbenex.Windows.Utils;
 using BRAVIREN.DoctorsOffice.Data.Entities;
 using static System.String;
 using BRAVIREN.DoctorsOffice.Paraph.Windows;
@@ -146,7 +146,7 @@ namespace BRAVIREN.DoctorsOffice.Paraph.Controls
                 // FileID and UserID are set after the dialog closes, so they always hold the
                 // current patient and user whatever the window filled in.
                 attachmentWindow.EditingAttachment.FileID = _patient.ID;
-                attachmentWindow.EditingAttachment.UserID = UserAuthentication.CurrentUser.ID;
+                attachmentWindow.EditingAttachment.UserID = UserAuthentication.Codes.UserAuthentication.CurrentUser.ID;
                 try
                 {
                     FileAttachmentDataProvider.Insert(attachmentWindow.EditingAttachment);
@@ -177,7 +177,7 @@ namespace BRAVIREN.DoctorsOffice.Paraph.Controls
             if (attachmentWindow.ShowDialog() == true)
             {
                 attachmentWindow.EditingAttachment.FileID = _patient.ID;
-                attachmentWindow.EditingAttachment.UserID = UserAuthentication.CurrentUser.ID;
+                attachmentWindow.EditingAttachment.UserID = UserAuthentication.Codes.UserAuthentication.CurrentUser.ID;
                 try
                 {
                     FileAttachmentDataProvider.Update(attachmentWindow.EditingAttachment);

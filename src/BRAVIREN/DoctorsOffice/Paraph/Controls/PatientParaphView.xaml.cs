@@ -164,6 +164,8 @@ namespace BRAVIREN.DoctorsOffice.Paraph.Controls
                 canvas = new ParaphManager.Canvas(pb);
                 canvas.ActiveParaphObjectChanged += new ParaphManager.ActiveParaphObjectChangedDelegate(canvas_ActiveParaphObjectChanged);
                 pb.MouseEnter += paraphPictureBox_MouseEnter;
+                ParaphManager.Canvas pageCanvas = canvas;
+                pb.Paint += (paintSender, paintArgs) => pageCanvas.Draw(paintArgs.Graphics);
 
                 if (page.Paraph != null)
                 {

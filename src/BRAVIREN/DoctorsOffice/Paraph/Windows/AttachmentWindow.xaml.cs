@@ -55,7 +55,7 @@ namespace BRAVIREN.DoctorsOffice.Paraph.Windows
                 {
                     // If the write fails, the date and description are not filled in either.
                     Messenger.Show(FindResource("ErrorLabel").ToString(), ExceptionRapper.RapException(ex)
-                        , icon: MessengerTypes.ErrorIcon);
+                        , icon: MessengerTypes.Error);
                     return;
                 }
 
@@ -75,7 +75,7 @@ namespace BRAVIREN.DoctorsOffice.Paraph.Windows
             {
                 Messenger.Show(FindResource("ErrorLabel").ToString()
                     , "فایل پیوست مشخص نشده است"
-                    , icon: MessengerTypes.ErrorIcon);
+                    , icon: MessengerTypes.Error);
                 return;
             }
             
@@ -98,7 +98,7 @@ namespace BRAVIREN.DoctorsOffice.Paraph.Windows
             catch (Exception ex)
             {
                 Messenger.Show(FindResource("ErrorLabel").ToString(), ExceptionRapper.RapException(ex)
-                    , icon: MessengerTypes.ErrorIcon);
+                    , icon: MessengerTypes.Error);
                 return;
             }
 
