@@ -38,7 +38,10 @@ namespace BRAVIREN.PersianUtils.Wpf.DateTimeUtils
             }
             set
             {
-                _time = value;
+                // A page made without a date (DateTime.MinValue) lies before the Persian calendar
+                // and is shown as today.
+                _time = value < _calendar.MinSupportedDateTime ? DateTime.Now : value;
+                value = _time;
                 Text = string.Format("{0:0000}/{1:00}/{2:00}", _calendar.GetYear(value), _calendar.GetMonth(value),
                     _calendar.GetDayOfMonth(value));
             }
