@@ -226,7 +226,10 @@ namespace Paraph.Tests
             Assert.Empty(changes);
             foreach (Control child in editor.Controls)
                 if (child is TrackBar bar)
+                {
                     bar.Value = 2;
+                    typeof(TrackBar).GetMethod("OnScroll", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(bar, new object[] { System.EventArgs.Empty });
+                }
             Assert.Equal(new object[] { "2,150" }, changes);
             Assert.Equal(7, new LineWidthProperty { LineWidth = 7 }.LineWidth);
         }

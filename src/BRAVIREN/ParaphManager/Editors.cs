@@ -58,14 +58,14 @@ namespace BRAVIREN.ParaphManager
         }
     }
 
-    /// <summary>An int on a slider; any int may be assigned, the slider shows it clamped to its range.</summary>
+    /// <summary>An int on a slider; any int may be assigned, the slider shows it clamped to its range. Only the
+    /// user's scrolling raises ValueChanged.</summary>
     public abstract class IntProperty : PropertyEditor
     {
         private readonly TrackBar _bar;
         private int _value;
-        private bool _setting;
 
-        protected IntProperty(string caption, int min, int max) : this(caption, new TrackBar { Minimum = min, Maximum = max, AutoSize = false, TickStyle = TickStyle.None })
+        protected IntProperty(string caption, int min, int max) : this(caption, new TrackBar { Minimum = min, Maximum = max, Value = min, AutoSize = false, TickStyle = TickStyle.None })
         {
         }
 
@@ -73,7 +73,7 @@ namespace BRAVIREN.ParaphManager
         {
             _bar = bar;
             _value = bar.Value;
-            _bar.ValueChanged += (s, e) => UserChanged();
+            _bar.Scroll += (s, e) => UserChanged();
         }
 
         protected int Value
@@ -82,15 +82,13 @@ namespace BRAVIREN.ParaphManager
             set
             {
                 _value = value;
-                _setting = true;
                 _bar.Value = Math.Max(_bar.Minimum, Math.Min(_bar.Maximum, value));
-                _setting = false;
             }
         }
 
         private void UserChanged()
         {
-            if (_setting || _bar.Value == _value)
+            if (_bar.Value == _value)
                 return;
             var old = _value;
             _value = _bar.Value;
