@@ -959,18 +959,35 @@ namespace PaperlessParaph
         {
             updateZoom();
         }
+        /// <summary>
+        /// Shows every page at the slider's percent of its picture's size. The canvas maps the mouse
+        /// between the stretched box and the picture, so marks keep their picture coordinates.
+        /// </summary>
         private void updateZoom()
         {
-
-
+            foreach (PictureBox pageViewer in viewer.Controls.OfType<PictureBox>())
+            {
+                pageViewer.SizeMode = PictureBoxSizeMode.StretchImage;
+                pageViewer.Size = new Size(pageViewer.Image.Width * zoomSlider.Value / 100,
+                    pageViewer.Image.Height * zoomSlider.Value / 100);
+            }
         }
+        /// <summary>
+        /// Like grayscale, rotating changes only the picture on screen; Save writes only Paraph.
+        /// </summary>
         private void rotateLeftButton_Click(object sender, EventArgs e)
         {
-
+            var image = (Image)_pictureBox.Image.Clone();
+            image.RotateFlip(RotateFlipType.Rotate270FlipNone);
+            _pictureBox.Image = image;
+            updateZoom();
         }
         private void rotateRightButton_Click(object sender, EventArgs e)
         {
-
+            var image = (Image)_pictureBox.Image.Clone();
+            image.RotateFlip(RotateFlipType.Rotate90FlipNone);
+            _pictureBox.Image = image;
+            updateZoom();
         }
         /// <summary>
         /// Adds a page described in the WPF FilePageWindow. ShowDialog returns bool? there, so only

@@ -272,6 +272,26 @@ namespace Paraph.Tests
         }
 
         [Fact]
+        public void ZoomedPageTakesMarksAtThePictureCoordinatesUnderThePointer()
+        {
+            Get<DevComponents.DotNetBar.SliderItem>(_form, "zoomSlider").Value = 50;
+            Assert.Equal(new Size(100, 75), _page.Size);
+            Draw("boxToolStripButton", 10, 10, 30, 30, 5);
+            Assert.Equal(Color.LightGreen.ToArgb(), At(50, 50).ToArgb());
+            Assert.Equal(Color.White.ToArgb(), At(70, 70).ToArgb());
+        }
+
+        [Fact]
+        public void RotateTurnsOnlyTheCurrentPagePicture()
+        {
+            ((Button)Get<ToolStripControlHost>(_form, "rotateRightButton").Control).PerformClick();
+            Assert.Equal(new Size(150, 200), _page.Image.Size);
+            Assert.Equal(new Size(200, 150), Pages(_form)[1].Image.Size);
+            ((Button)Get<ToolStripControlHost>(_form, "rotateLeftButton").Control).PerformClick();
+            Assert.Equal(new Size(200, 150), _page.Size);
+        }
+
+        [Fact]
         public void ScannedImagesBecomeNewNumberedPages()
         {
             string file = Path.GetTempFileName();
