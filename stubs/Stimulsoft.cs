@@ -161,9 +161,6 @@ namespace Stimulsoft.Report
         // One bitmap per page of the last Render, at PixelsPerCentimeter.
         public List<Bitmap> RenderedPages { get; } = new List<Bitmap>();
 
-        // The window opened by the last ShowWithWpfRibbonGUI.
-        public Form Viewer { get; private set; }
-
         private double PixelsPerUnit
         {
             get
@@ -273,15 +270,15 @@ namespace Stimulsoft.Report
                     BackColor = Color.White
                 });
             }
-            Viewer = new Form
+            var viewer = new Form
             {
                 Text = ReportAlias,
                 RightToLeft = RightToLeft.Yes,
                 Size = new Size(480, 720),
                 StartPosition = FormStartPosition.CenterScreen
             };
-            Viewer.Controls.Add(pages);
-            Viewer.Show();
+            viewer.Controls.Add(pages);
+            viewer.Show();
         }
     }
 }
