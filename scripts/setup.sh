@@ -25,3 +25,5 @@ for db in doctorsoffice doctorsoffice_test; do
     PGPASSWORD=paraph psql -h 127.0.0.1 -U paraph -d $db -v ON_ERROR_STOP=1 -q \
         -f src/BRAVIREN/DoctorsOffice/Data/schema.sql
 done
+# Mono's open and save dialogs start in ~/Desktop and refuse every path when it is missing.
+mkdir -p "$HOME/Desktop"
