@@ -733,8 +733,8 @@ namespace PaperlessParaph
                 {
                     try
                     {
-                        // Only the Paraph bytes change. The page picture itself is never written
-                        // here.
+                        // Only the Paraph bytes are set here; a turned page's Picture was set
+                        // when it was turned.
                         var bytes = content.PageConvas.GetActiveParaphData();
                         content.Page.Paraph = bytes;
                         FilePageDataProvider.Update(content.Page);
@@ -973,20 +973,21 @@ namespace PaperlessParaph
             }
         }
         /// <summary>
-        /// Like grayscale, rotating changes only the picture on screen; Save writes only Paraph.
+        /// Turns the current page with its marks. The turned picture becomes the page's Picture,
+        /// so Save keeps picture and marks together.
         /// </summary>
         private void rotateLeftButton_Click(object sender, EventArgs e)
         {
-            var image = (Image)_pictureBox.Image.Clone();
-            image.RotateFlip(RotateFlipType.Rotate270FlipNone);
-            _pictureBox.Image = image;
-            updateZoom();
+            Rotate(false);
         }
         private void rotateRightButton_Click(object sender, EventArgs e)
         {
-            var image = (Image)_pictureBox.Image.Clone();
-            image.RotateFlip(RotateFlipType.Rotate90FlipNone);
-            _pictureBox.Image = image;
+            Rotate(true);
+        }
+        private void Rotate(bool right)
+        {
+            _selectedCanvas.Rotate(right);
+            _page.Picture = Imaging.ToByte(_pictureBox.Image);
             updateZoom();
         }
         /// <summary>

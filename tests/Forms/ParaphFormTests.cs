@@ -282,13 +282,22 @@ namespace Paraph.Tests
         }
 
         [Fact]
-        public void RotateTurnsOnlyTheCurrentPagePicture()
+        public void RotateTurnsThePageWithItsMarksAndSaveKeepsBoth()
         {
+            Draw("boxToolStripButton", 10, 10, 40, 40, 5);
             ((Button)Get<ToolStripControlHost>(_form, "rotateRightButton").Control).PerformClick();
             Assert.Equal(new Size(150, 200), _page.Image.Size);
             Assert.Equal(new Size(200, 150), Pages(_form)[1].Image.Size);
-            ((Button)Get<ToolStripControlHost>(_form, "rotateLeftButton").Control).PerformClick();
-            Assert.Equal(new Size(200, 150), _page.Size);
+            Assert.Equal(Color.LightGreen.ToArgb(), At(125, 25).ToArgb());
+            Assert.Equal(Color.White.ToArgb(), At(25, 25).ToArgb());
+            Click(_form, "SaveParaphButton");
+            using (var connection = Open())
+            using (var again = new ParaphForm { Patient = ParaphExample.Program.LoadPatient(connection, _patient.ID, "آزمون") })
+            {
+                var page = Pages(again)[0];
+                Assert.Equal(new Size(150, 200), page.Image.Size);
+                Assert.Equal(Color.LightGreen.ToArgb(), Rendered(page, PageCanvas(page)).GetPixel(125, 25).ToArgb());
+            }
         }
 
         [Fact]

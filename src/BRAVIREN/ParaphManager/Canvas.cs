@@ -85,6 +85,18 @@ namespace BRAVIREN.ParaphManager
             _box.Invalidate();
         }
 
+        /// <summary>Turns the box's picture a quarter right or left, and every mark with it.</summary>
+        public void Rotate(bool right)
+        {
+            var image = (Image)_box.Image.Clone();
+            int width = image.Width, height = image.Height;
+            image.RotateFlip(right ? RotateFlipType.Rotate90FlipNone : RotateFlipType.Rotate270FlipNone);
+            Func<Point, Point> turn = p => right ? new Point(height - 1 - p.Y, p.X) : new Point(p.Y, width - 1 - p.X);
+            _layers.ForEach(l => l.Marks.ForEach(m => m.Turn(turn)));
+            _paraph.Marks.ForEach(m => m.Turn(turn));
+            _box.Image = image;
+        }
+
         public void Draw(Graphics g)
         {
             var scale = Scale();

@@ -18,6 +18,9 @@ namespace BRAVIREN.ParaphManager
 
         internal abstract void Move(int dx, int dy);
 
+        /// <summary>Moves the mark's points by a quarter turn of its page.</summary>
+        internal abstract void Turn(Func<Point, Point> turn);
+
         internal abstract void Write(BinaryWriter w);
 
         internal abstract void Read(BinaryReader r);
@@ -108,6 +111,12 @@ namespace BRAVIREN.ParaphManager
         {
             _start.Offset(dx, dy);
             _end.Offset(dx, dy);
+        }
+
+        internal override void Turn(Func<Point, Point> turn)
+        {
+            _start = turn(_start);
+            _end = turn(_end);
         }
 
         internal override void Write(BinaryWriter w)
@@ -228,6 +237,13 @@ namespace BRAVIREN.ParaphManager
                     part[i] = new Point(part[i].X + dx, part[i].Y + dy);
         }
 
+        internal override void Turn(Func<Point, Point> turn)
+        {
+            foreach (var part in _parts)
+                for (int i = 0; i < part.Count; i++)
+                    part[i] = turn(part[i]);
+        }
+
         internal override void Write(BinaryWriter w)
         {
             base.Write(w);
@@ -258,6 +274,14 @@ namespace BRAVIREN.ParaphManager
         internal Point Location { get; set; }
 
         internal override void Move(int dx, int dy) => Location = new Point(Location.X + dx, Location.Y + dy);
+
+        /// <summary>Stays upright: only its centre turns with the page.</summary>
+        internal override void Turn(Func<Point, Point> turn)
+        {
+            var size = Bounds.Size;
+            var centre = turn(new Point(Location.X + size.Width / 2, Location.Y + size.Height / 2));
+            Location = new Point(centre.X - size.Width / 2, centre.Y - size.Height / 2);
+        }
 
         internal override void Write(BinaryWriter w) => WritePoint(w, Location);
 
