@@ -355,12 +355,19 @@ namespace DevExpress.Xpf.Grid
 
         public event FocusedRowChangedEventHandler FocusedRowChanged;
 
-        // A read-only grid leaves Enter to the view instead of moving to the next row.
+        // A read-only grid leaves Enter to the view instead of moving to the next row, and Delete
+        // instead of marking the key handled by a delete command it can't run.
         private sealed class RowGrid : DataGrid
         {
             protected override void OnKeyDown(KeyEventArgs e)
             {
                 if (!(IsReadOnly && e.Key == Key.Enter)) base.OnKeyDown(e);
+            }
+
+            protected override void OnCanExecuteDelete(CanExecuteRoutedEventArgs e)
+            {
+                base.OnCanExecuteDelete(e);
+                e.ContinueRouting = !e.CanExecute;
             }
         }
     }

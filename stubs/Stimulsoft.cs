@@ -247,7 +247,6 @@ namespace Stimulsoft.Report
             }
         }
 
-        // The viewer is always opened without blocking; the real viewer's dialog mode is not kept.
         public void ShowWithWpfRibbonGUI(bool dialogWindow)
         {
             if (RenderedPages.Count == 0) Render(false);
@@ -278,7 +277,10 @@ namespace Stimulsoft.Report
                 StartPosition = FormStartPosition.CenterScreen
             };
             viewer.Controls.Add(pages);
-            viewer.Show();
+            if (dialogWindow)
+                viewer.ShowDialog();
+            else
+                viewer.Show();
         }
     }
 }

@@ -180,12 +180,11 @@ namespace Paraph.Tests
             Drag(box, 42, 42, 62, 62);
             var data = canvas.GetActiveParaphData();
             var (loaded, loadedBox) = Make();
-            loaded.SetActiveParaphData(data);
-            var (layered, layeredBox) = Make();
             var paraph = new BRAVIREN.ParaphManager.Paraph(1, 2, System.DateTime.Now, "");
             paraph.SetBytes(data);
-            layered.AddParaph(paraph);
-            Bitmap saved = Drawn(canvas), again = Drawn(loaded), layer = Drawn(layered);
+            loaded.AddParaph(paraph);
+            loaded.SetActiveParaphData(data);
+            Bitmap saved = Drawn(canvas), again = Drawn(loaded);
             Assert.Equal(Color.Magenta.ToArgb(), At(saved, 55, 55));
             Assert.Equal(Color.White.ToArgb(), At(saved, 35, 35));
             var textPixels = 0;
@@ -193,10 +192,12 @@ namespace Paraph.Tests
                 for (int y = 0; y < 200; y++)
                 {
                     Assert.Equal(At(saved, x, y), At(again, x, y));
-                    Assert.Equal(At(saved, x, y), At(layer, x, y));
                     textPixels += y >= 100 && At(saved, x, y) != Color.White.ToArgb() ? 1 : 0;
                 }
             Assert.True(textPixels > 20);
+            Drag(loadedBox, 55, 55, 55, 55);
+            loaded.DeleteActiveParaphObject();
+            Assert.Equal(Color.White.ToArgb(), At(Drawn(loaded), 55, 55));
         }
 
         [Fact]

@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
@@ -13,8 +12,7 @@ namespace BRAVIREN.ParaphManager
     public class Canvas
     {
         private readonly PictureBox _box;
-        private readonly List<Paraph> _layers = new List<Paraph>();
-        private readonly Paraph _paraph = new Paraph(0, 0, DateTime.Now, string.Empty);
+        private Paraph _paraph = new Paraph(0, 0, DateTime.Now, string.Empty);
         private Mark _sample;
         private Mark _making;
         private Sign _sign;
@@ -79,9 +77,11 @@ namespace BRAVIREN.ParaphManager
             _box.Invalidate();
         }
 
+        /// <summary>Makes the paraph the one this canvas shows and edits.</summary>
         public void AddParaph(Paraph paraph)
         {
-            _layers.Add(paraph);
+            SetActive(null);
+            _paraph = paraph;
             _box.Invalidate();
         }
 
@@ -92,7 +92,6 @@ namespace BRAVIREN.ParaphManager
             int width = image.Width, height = image.Height;
             image.RotateFlip(right ? RotateFlipType.Rotate90FlipNone : RotateFlipType.Rotate270FlipNone);
             Func<Point, Point> turn = p => right ? new Point(height - 1 - p.Y, p.X) : new Point(p.Y, width - 1 - p.X);
-            _layers.ForEach(l => l.Marks.ForEach(m => m.Turn(turn)));
             _paraph.Marks.ForEach(m => m.Turn(turn));
             _box.Image = image;
         }
@@ -102,7 +101,7 @@ namespace BRAVIREN.ParaphManager
             var scale = Scale();
             var state = g.Save();
             g.ScaleTransform(1 / scale.Width, 1 / scale.Height);
-            DrawMarks(g);
+            _paraph.Draw(g);
             if (_making != null && !_paraph.Marks.Contains(_making))
                 _making.Draw(g);
             if (_active != null)
@@ -121,14 +120,8 @@ namespace BRAVIREN.ParaphManager
             using (var g = Graphics.FromImage(image))
             {
                 g.SmoothingMode = SmoothingMode.HighQuality;
-                DrawMarks(g);
+                _paraph.Draw(g);
             }
-        }
-
-        private void DrawMarks(Graphics g)
-        {
-            _layers.ForEach(p => p.Draw(g));
-            _paraph.Draw(g);
         }
 
         /// <summary>Picture pixels per box pixel: not 1 only when the box stretches or zooms its image.</summary>
