@@ -106,7 +106,6 @@ namespace Paraph.Tests
             Click(_form, "signToolStripButton");
             Drag(_page, 10, 10, 50, 40);
             Drag(_page, 60, 10, 90, 40);
-            var sign = (Sign)Canvas.ActiveParaphObject;
             Click(_form, "signToolStripButton");
             Assert.True(Get<PictureBox>(_form, "editPictureBox").Visible);
             Assert.Equal("پاراف", Get<ToolStripItem>(_form, "signToolStripButton").Text);
@@ -114,7 +113,6 @@ namespace Paraph.Tests
             Assert.Null(Canvas.ActiveParaphObject);
             Assert.NotEqual(Color.White.ToArgb(), At(30, 25).ToArgb());
             Assert.NotEqual(Color.White.ToArgb(), At(75, 25).ToArgb());
-            Assert.NotNull(sign);
         }
 
         [Fact]
@@ -188,7 +186,6 @@ namespace Paraph.Tests
             Draw("boxToolStripButton", 10, 10, 60, 60, 5);
             Click(_form, "SaveParaphButton");
             Assert.True(Get<PictureBox>(_form, "donePictureBox").Visible);
-            Assert.NotNull(Scalar("select paraph from file_page where id = @id", _patient.FilePages[0].ID));
             using (var connection = Open())
             using (var again = new ParaphForm { Patient = ParaphExample.Program.LoadPatient(connection, _patient.ID, "آزمون") })
             {

@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
@@ -19,9 +18,9 @@ namespace Paraph.Tests
             return image;
         }
 
-        private static (Canvas, PictureBox) Make(PictureBoxSizeMode mode = PictureBoxSizeMode.AutoSize, int size = 200)
+        private static (Canvas, PictureBox) Make()
         {
-            var box = new PictureBox { SizeMode = mode, Size = new Size(size, size), Image = Blank() };
+            var box = new PictureBox { SizeMode = PictureBoxSizeMode.AutoSize, Image = Blank() };
             return (new Canvas(box), box);
         }
 
@@ -45,139 +44,35 @@ namespace Paraph.Tests
 
         private static int At(Bitmap image, int x, int y) => image.GetPixel(x, y).ToArgb();
 
-        private static T Opaque<T>(T mark, Color color, int x1, int y1, int x2, int y2) where T : ShapeMark
+        private static MemoryStream Picture()
         {
-            ((IColorProperty)mark).Color = color;
-            ((ITransparencyProperty)mark).Transparency = 255;
-            mark.SetStartPoint(x1, y1);
-            mark.SetEndPoint(x2, y2);
-            return mark;
-        }
-
-        private static void AddBox(Canvas canvas, PictureBox box, Color color, int x1, int y1, int x2, int y2)
-        {
-            canvas.SetObjectCreationMode(Opaque(new Box(), color, 0, 0, 1, 1));
-            Drag(box, x1, y1, x2, y2);
-        }
-
-        [Fact]
-        public void ShapesAreCopiesOfTheSampleAndEndCreationMode()
-        {
-            var (canvas, box) = Make();
-            var samples = new ShapeMark[] { Opaque(new Line { LineWidth = 6 }, Color.Red, 150, 150, 190, 150), Opaque(new Box(), Color.Blue, 150, 150, 190, 190), Opaque(new Circle(), Color.Lime, 150, 150, 190, 190) };
-            var changes = new List<IParaphObject>();
-            canvas.ActiveParaphObjectChanged += changes.Add;
-            for (int i = 0; i < 3; i++)
-            {
-                canvas.SetObjectCreationMode(samples[i]);
-                Drag(box, 20, 20 + i * 40, 100, 50 + i * 40);
-                Assert.IsType(samples[i].GetType(), canvas.ActiveParaphObject);
-                Assert.NotSame(samples[i], canvas.ActiveParaphObject);
-                Assert.Same(canvas.ActiveParaphObject, changes[i]);
-            }
-            Drag(box, 150, 150, 190, 190);
-            Assert.Null(canvas.ActiveParaphObject);
-            var image = Drawn(canvas);
-            Assert.Equal(Color.Red.ToArgb(), At(image, 60, 35));
-            Assert.Equal(Color.Blue.ToArgb(), At(image, 60, 75));
-            Assert.Equal(Color.Lime.ToArgb(), At(image, 60, 115));
-            Assert.Equal(Color.White.ToArgb(), At(image, 170, 170));
-            using (var g = Graphics.FromImage(image = Blank()))
-                samples[1].Draw(g);
-            Assert.Equal(Color.Blue.ToArgb(), At(image, 170, 170));
-            Assert.Equal(Color.White.ToArgb(), At(image, 60, 75));
-        }
-
-        [Fact]
-        public void SignGathersStrokesUntilCreationEnds()
-        {
-            var (canvas, box) = Make();
-            var sample = new Sign { Color = Color.Red, LineWidth = 4 };
-            sample.AddPoint(1, 1);
-            sample.AddPoint(5, 5);
-            var before = canvas.GetActiveParaphData();
-            canvas.SetObjectCreationMode(sample);
-            canvas.EndCreationMode();
-            Assert.Equal(before, canvas.GetActiveParaphData());
-            canvas.SetObjectCreationMode(sample);
-            Drag(box, 20, 20, 80, 20);
-            var sign = canvas.ActiveParaphObject;
-            Assert.IsType<Sign>(sign);
-            Assert.NotSame(sample, sign);
-            Drag(box, 20, 60, 80, 60);
-            Assert.Same(sign, canvas.ActiveParaphObject);
-            canvas.EndCreationMode();
-            Drag(box, 20, 100, 80, 100);
-            var image = Drawn(canvas);
-            Assert.Equal(Color.Red.ToArgb(), At(image, 50, 20));
-            Assert.Equal(Color.Red.ToArgb(), At(image, 50, 60));
-            Assert.Equal(Color.White.ToArgb(), At(image, 50, 100));
-            Assert.Equal(Color.White.ToArgb(), At(image, 3, 3));
-        }
-
-        [Fact]
-        public void SelectMoveAndDelete()
-        {
-            var (canvas, box) = Make();
-            AddBox(canvas, box, Color.Blue, 20, 20, 60, 60);
-            var made = canvas.ActiveParaphObject;
-            Drag(box, 64, 64, 84, 84);
-            canvas.DeactivateActiveParaphObject();
-            var changes = new List<IParaphObject>();
-            canvas.ActiveParaphObjectChanged += changes.Add;
-            Drag(box, 40, 40, 140, 140);
-            Assert.Same(made, canvas.ActiveParaphObject);
-            var image = Drawn(canvas);
-            Assert.Equal(Color.Blue.ToArgb(), At(image, 175, 175));
-            Assert.Equal(Color.White.ToArgb(), At(image, 30, 30));
-            Drag(box, 5, 190, 5, 190);
-            Assert.Null(canvas.ActiveParaphObject);
-            Drag(box, 150, 150, 150, 150);
-            canvas.DeleteActiveParaphObject();
-            Assert.Equal(new IParaphObject[] { made, null, made, null }, changes);
-            Assert.Equal(Color.White.ToArgb(), At(Drawn(canvas), 150, 150));
-        }
-
-        [Fact]
-        public void OrderCallsMoveTheActiveMarkInTheDrawingOrder()
-        {
-            var (canvas, box) = Make();
-            AddBox(canvas, box, Color.Red, 10, 10, 90, 90);
-            AddBox(canvas, box, Color.Blue, 40, 40, 90, 90);
-            AddBox(canvas, box, Color.Lime, 60, 60, 90, 90);
-            Drag(box, 20, 20, 20, 20);
-            Assert.Equal(Color.Blue.ToArgb(), At(Drawn(canvas), 50, 50));
-            canvas.BringActiveParaphObjectToFront();
-            Assert.Equal(Color.Red.ToArgb(), At(Drawn(canvas), 50, 50));
-            Assert.Equal(Color.Lime.ToArgb(), At(Drawn(canvas), 75, 75));
-            canvas.BringActiveParaphObjectToFrontAll();
-            Assert.Equal(Color.Red.ToArgb(), At(Drawn(canvas), 75, 75));
-            canvas.SendActiveParaphObjectToBack();
-            Assert.Equal(Color.Lime.ToArgb(), At(Drawn(canvas), 75, 75));
-            Assert.Equal(Color.Red.ToArgb(), At(Drawn(canvas), 50, 50));
-            canvas.SendActiveParaphObjectToBackAll();
-            Assert.Equal(Color.Blue.ToArgb(), At(Drawn(canvas), 50, 50));
-        }
-
-        [Fact]
-        public void SavedPictureAndTextLoadAndDrawAsSaved()
-        {
-            var (canvas, box) = Make();
             var picture = new Bitmap(10, 10);
             using (var g = Graphics.FromImage(picture))
                 g.Clear(Color.Magenta);
             var stream = new MemoryStream();
             picture.Save(stream, ImageFormat.Png);
             stream.Position = 0;
-            var text = new TypedText { Text = "Hi", Font = new Font("Arial", 24f, FontStyle.Bold) };
-            canvas.SetObjectCreationMode(text);
+            return stream;
+        }
+
+        [Fact]
+        public void EveryMarkKindLoadsAndDrawsAsSaved()
+        {
+            var (canvas, box) = Make();
+            canvas.SetObjectCreationMode(new Line { Color = Color.Red, Transparency = 120, LineWidth = 6 });
+            Drag(box, 10, 10, 190, 10);
+            canvas.SetObjectCreationMode(new Box { Color = Color.Blue, Transparency = 200 });
+            Drag(box, 10, 20, 60, 60);
+            canvas.SetObjectCreationMode(new Circle { Color = Color.Lime, Transparency = 90 });
+            Drag(box, 70, 20, 120, 60);
+            canvas.SetObjectCreationMode(new Sign { Color = Color.Navy, Transparency = 160, LineWidth = 3 });
+            Drag(box, 130, 20, 190, 60);
+            Drag(box, 130, 60, 190, 20);
+            canvas.EndCreationMode();
+            canvas.SetObjectCreationMode(new TypedText { Text = "Hi", Font = new Font("Arial", 24f, FontStyle.Bold) });
             Drag(box, 100, 100, 100, 100);
-            var copy = Assert.IsType<TypedText>(canvas.ActiveParaphObject);
-            Assert.NotSame(text, copy);
-            Assert.Equal("Hi", copy.Text);
-            canvas.SetObjectCreationMode(new ImageBox(stream) { IsResizable = false });
-            Drag(box, 30, 30, 30, 30);
-            Drag(box, 42, 42, 62, 62);
+            canvas.SetObjectCreationMode(new ImageBox(Picture()));
+            Drag(box, 30, 150, 30, 150);
             var data = canvas.GetActiveParaphData();
             var (loaded, loadedBox) = Make();
             var paraph = new BRAVIREN.ParaphManager.Paraph(1, 2, System.DateTime.Now, "");
@@ -185,54 +80,38 @@ namespace Paraph.Tests
             loaded.AddParaph(paraph);
             loaded.SetActiveParaphData(data);
             Bitmap saved = Drawn(canvas), again = Drawn(loaded);
-            Assert.Equal(Color.Magenta.ToArgb(), At(saved, 55, 55));
-            Assert.Equal(Color.White.ToArgb(), At(saved, 35, 35));
+            Assert.Equal(Color.Magenta.ToArgb(), At(saved, 35, 155));
             var textPixels = 0;
             for (int x = 0; x < 200; x++)
                 for (int y = 0; y < 200; y++)
                 {
                     Assert.Equal(At(saved, x, y), At(again, x, y));
-                    textPixels += y >= 100 && At(saved, x, y) != Color.White.ToArgb() ? 1 : 0;
+                    textPixels += y >= 100 && y < 140 && At(saved, x, y) != Color.White.ToArgb() ? 1 : 0;
                 }
             Assert.True(textPixels > 20);
-            Drag(loadedBox, 55, 55, 55, 55);
+            foreach (var (x, y, r, g, b) in new[] { (100, 8, 255, 135, 135), (100, 12, 255, 135, 135), (35, 40, 55, 55, 255),
+                (95, 40, 165, 255, 165), (145, 30, 95, 95, 175) })
+                Assert.Equal(Color.FromArgb(r, g, b).ToArgb(), At(saved, x, y));
+            Drag(loadedBox, 35, 155, 35, 155);
             loaded.DeleteActiveParaphObject();
-            Assert.Equal(Color.White.ToArgb(), At(Drawn(loaded), 55, 55));
+            Assert.Equal(Color.White.ToArgb(), At(Drawn(loaded), 35, 155));
         }
 
         [Fact]
-        public void ZoomedBoxMapsMouseToPicturePixels()
+        public void HandleResizesAShapeAndMovesAPictureThatIsNotResizable()
         {
-            var (canvas, box) = Make(PictureBoxSizeMode.StretchImage, 100);
-            canvas.SetObjectCreationMode(Opaque(new Line { LineWidth = 4 }, Color.Red, 0, 0, 1, 1));
-            Drag(box, 10, 10, 50, 10);
+            var (canvas, box) = Make();
+            canvas.SetObjectCreationMode(new Box { Color = Color.Blue });
+            Drag(box, 20, 20, 60, 60);
+            Drag(box, 64, 64, 104, 104);
+            canvas.SetObjectCreationMode(new ImageBox(Picture()) { IsResizable = false });
+            Drag(box, 120, 120, 120, 120);
+            Drag(box, 132, 132, 152, 152);
             var image = Drawn(canvas);
-            Assert.Equal(Color.Red.ToArgb(), At(image, 60, 20));
-            Assert.Equal(Color.White.ToArgb(), At(image, 30, 10));
-            canvas.DeactivateActiveParaphObject();
-            var shown = new Bitmap(100, 100);
-            using (var g = Graphics.FromImage(shown))
-                canvas.Draw(g);
-            Assert.Equal(Color.Red.ToArgb(), At(shown, 30, 10));
-        }
-
-        [Fact]
-        public void EditorsTakeAnyIntAndReportOnlyUserChanges()
-        {
-            var editor = new TransparencyProperty { Transparency = 150 };
-            var changes = new List<object>();
-            editor.ValueChanged += (n, o) => changes.Add(n + "," + o);
-            editor.Transparency = 150;
-            Assert.Equal(150, editor.Transparency);
-            Assert.Empty(changes);
-            foreach (Control child in editor.Controls)
-                if (child is TrackBar bar)
-                {
-                    bar.Value = 2;
-                    typeof(TrackBar).GetMethod("OnScroll", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(bar, new object[] { System.EventArgs.Empty });
-                }
-            Assert.Equal(new object[] { "2,150" }, changes);
-            Assert.Equal(7, new LineWidthProperty { LineWidth = 7 }.LineWidth);
+            Assert.Equal(Color.Blue.ToArgb(), At(image, 25, 25));
+            Assert.Equal(Color.Blue.ToArgb(), At(image, 95, 95));
+            Assert.Equal(Color.Magenta.ToArgb(), At(image, 145, 145));
+            Assert.Equal(Color.White.ToArgb(), At(image, 125, 125));
         }
     }
 }

@@ -124,13 +124,13 @@ namespace BRAVIREN.ParaphManager
             }
         }
 
-        /// <summary>Picture pixels per box pixel: not 1 only when the box stretches or zooms its image.</summary>
+        /// <summary>Picture pixels per box pixel: not 1 only when the box stretches its image.</summary>
         private SizeF Scale()
         {
             var image = _box.Image;
             var size = _box.ClientSize;
             if (image == null || size.Width == 0 || size.Height == 0
-                || (_box.SizeMode != PictureBoxSizeMode.Zoom && _box.SizeMode != PictureBoxSizeMode.StretchImage))
+                || _box.SizeMode != PictureBoxSizeMode.StretchImage)
                 return new SizeF(1, 1);
             return new SizeF(image.Width / (float)size.Width, image.Height / (float)size.Height);
         }

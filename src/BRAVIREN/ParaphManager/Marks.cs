@@ -143,11 +143,9 @@ namespace BRAVIREN.ParaphManager
         }
     }
 
-    /// <summary>A box or circle: filled with the alpha colour, or outlined with the pen.</summary>
+    /// <summary>A box or circle, filled with the alpha colour.</summary>
     public abstract class AreaMark : ShapeMark, IColorProperty, ITransparencyProperty
     {
-        public bool Filled { get; set; } = true;
-
         protected abstract void AddShape(GraphicsPath path, Rectangle rect);
 
         public override void Draw(Graphics g)
@@ -155,25 +153,9 @@ namespace BRAVIREN.ParaphManager
             using (var path = new GraphicsPath())
             {
                 AddShape(path, Rect);
-                if (Filled)
-                    using (var brush = new SolidBrush(DrawColor))
-                        g.FillPath(brush, path);
-                else
-                    using (var pen = MakePen())
-                        g.DrawPath(pen, path);
+                using (var brush = new SolidBrush(DrawColor))
+                    g.FillPath(brush, path);
             }
-        }
-
-        internal override void Write(BinaryWriter w)
-        {
-            base.Write(w);
-            w.Write(Filled);
-        }
-
-        internal override void Read(BinaryReader r)
-        {
-            base.Read(r);
-            Filled = r.ReadBoolean();
         }
     }
 
