@@ -66,11 +66,6 @@ namespace Paraph.Tests
             return (T)owner.GetType().GetField(name, Any).GetValue(owner);
         }
 
-        public static void Set(object owner, string name, object value)
-        {
-            owner.GetType().GetField(name, Any).SetValue(owner, value);
-        }
-
         public static void Click(Form form, string button)
         {
             Get<ToolStripItem>(form, button).PerformClick();

@@ -11,7 +11,7 @@ namespace BRAVIREN.PersianUtils.Wpf.DateTimeUtils
     public class PersianDatePicker : TextBox
     {
         private static readonly PersianCalendar _calendar = new PersianCalendar();
-        private DateTime _time = DateTime.Now;
+        private DateTime _time;
 
         public PersianDatePicker()
         {
@@ -41,9 +41,8 @@ namespace BRAVIREN.PersianUtils.Wpf.DateTimeUtils
                 // A page made without a date (DateTime.MinValue) lies before the Persian calendar
                 // and is shown as today.
                 _time = value < _calendar.MinSupportedDateTime ? DateTime.Now : value;
-                value = _time;
-                Text = string.Format("{0:0000}/{1:00}/{2:00}", _calendar.GetYear(value), _calendar.GetMonth(value),
-                    _calendar.GetDayOfMonth(value));
+                Text = string.Format("{0:0000}/{1:00}/{2:00}", _calendar.GetYear(_time), _calendar.GetMonth(_time),
+                    _calendar.GetDayOfMonth(_time));
             }
         }
     }
