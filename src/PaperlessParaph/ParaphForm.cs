@@ -146,6 +146,8 @@ namespace PaperlessParaph
                 sampleLine.LineWidth = int.Parse(lineWidth.ElementValue.ToString());
             sampleSign = new Sign();
             initSampleSign();
+            if (signTransparensy != null)
+                sampleSign.Transparency = int.Parse(signTransparensy.ElementValue);
             // The loaded elements are cleared once they are used. Later calls to initSampleSign
             // then keep currentColor and currentLineWidth instead of applying the stored sign
             // settings again.
@@ -256,8 +258,9 @@ namespace PaperlessParaph
         private void lineToolStripButton_Click(object sender, EventArgs e)
         {
             // The current selection is dropped first so that loadProperties and
-            // loadPropertiesValues act on the line sample. This needs a page to have been entered
-            // with the mouse, because _selectedCanvas is used.
+            // loadPropertiesValues act on the line sample. Nothing happens until a page has been
+            // entered with the mouse, because _selectedCanvas is used.
+            if (_selectedCanvas == null) return;
             ActiveObject = null;
             sampleObject = sampleLine;
             loadProperties();
@@ -316,6 +319,7 @@ namespace PaperlessParaph
 
         private void boxToolStripButton_Click(object sender, EventArgs e)
         {
+            if (_selectedCanvas == null) return;
             ActiveObject = null;
             sampleObject = sampleBox;
             loadProperties();
@@ -324,6 +328,7 @@ namespace PaperlessParaph
         }
         private void circleToolStripButton_Click(object sender, EventArgs e)
         {
+            if (_selectedCanvas == null) return;
             ActiveObject = null;
             sampleObject = sampleCircle;
             loadProperties();
@@ -337,6 +342,7 @@ namespace PaperlessParaph
         /// </summary>
         private void signToolStripButton_Click(object sender, EventArgs e)
         {
+            if (_selectedCanvas == null) return;
             isInMultiPartObjectCreationMode = !isInMultiPartObjectCreationMode;
             if (isInMultiPartObjectCreationMode)
             {
@@ -413,6 +419,12 @@ namespace PaperlessParaph
                         currentLineWidth = (((ILineWidthProperty)_obj).LineWidth - 20) / 5;
                 if (_obj is IColorProperty)
                     currentColor = ((IColorProperty)_obj).Color;
+                if (_obj is TypedText)
+                {
+                    currentFont = ((TypedText)_obj).Font;
+                    currentText = ((TypedText)_obj).Text;
+                    fontProperty.Show(currentFont, currentText);
+                }
                 transparencyProperty.Transparency = currentTransparency;
                 lineWidthProperty.LineWidth = currentLineWidth;
                 colorProperty.Color = currentColor;
@@ -474,21 +486,25 @@ namespace PaperlessParaph
 
         private void frontToolStripButton_Click(object sender, EventArgs e)
         {
+            if (_selectedCanvas == null) return;
             _selectedCanvas.BringActiveParaphObjectToFront();
         }
 
         private void frontAllToolStripButton_Click(object sender, EventArgs e)
         {
+            if (_selectedCanvas == null) return;
             _selectedCanvas.BringActiveParaphObjectToFrontAll();
         }
 
         private void backToolStripButton_Click(object sender, EventArgs e)
         {
+            if (_selectedCanvas == null) return;
             _selectedCanvas.SendActiveParaphObjectToBack();
         }
 
         private void backAllToolStripButton_Click(object sender, EventArgs e)
         {
+            if (_selectedCanvas == null) return;
             _selectedCanvas.SendActiveParaphObjectToBackAll();
         }
 
@@ -718,12 +734,14 @@ namespace PaperlessParaph
         private void Save()
         {
             // Sign creation is closed off before any page's mark data is read.
+            isInMultiPartObjectCreationMode = false;
             signToolStripButton.Text = "پاراف";
             sampleObject = null;
             if (_selectedCanvas != null)
                 _selectedCanvas.EndCreationMode();
             // Pages are found through the picture boxes in the viewer. Each box's Tag pairs the
             // FilePage with its Canvas.
+            bool saved = true;
             for (int i = 0; i < viewer.Controls.Count; i++)
             {
                 PictureBox pageViewer = viewer.Controls[i] as PictureBox;
@@ -742,14 +760,17 @@ namespace PaperlessParaph
                     catch (Exception error)
                     {
                         // A failed page shows the error and discards the provider's pending
-                        // changes, and the loop goes on to the next page.
+                        // changes, and the loop goes on to the next page. The done marker is
+                        // then not shown.
                         Messenger.Show("خطا!", ExceptionRapper.RapException(error),
                             MessengerTypes.Exclamation, MessengerButtons.OK);
                         FilePageDataProvider.CancelChanges();
+                        saved = false;
                     }
 
                 }
             }
+            if (!saved) return;
             donePictureBox.Visible = true;
             editPictureBox.Visible = false;
             donePictureBox.BringToFront();
@@ -776,6 +797,7 @@ namespace PaperlessParaph
                 height = (int)(ratio * height);
             }
             e.Graphics.DrawImage(image, e.MarginBounds.Left, e.MarginBounds.Top, width, height);
+            image.Dispose();
         }
         /// <summary>
         /// Changes only the picture on screen. page.Picture is left as it was, and Save writes only
@@ -783,6 +805,7 @@ namespace PaperlessParaph
         /// </summary>
         private void MakeGrayScaleButton_Click(object sender, EventArgs e)
         {
+            if (_pictureBox == null) return;
             var image = (Bitmap)_pictureBox.Image;
             var imageToShow = Imaging.MakeGrayscale(image);
             _pictureBox.Image = imageToShow;
@@ -859,6 +882,7 @@ namespace PaperlessParaph
                 imageComponent.DockStyle = StiDockStyle.Fill;
                 // The marked ARGB image is passed to Stimulsoft as a Base64 string of its bytes.
                 imageComponent.Image = StiImageConverter.StringToImage(Convert.ToBase64String(Imaging.ToByte(image)));
+                image.Dispose();
                 imageComponent.Name = "Image" + (i + 1);
                 imageComponent.Stretch = true;
                 imageComponent.Border = new StiBorder(StiBorderSides.None, Color.Black, 1, StiPenStyle.Solid, false, 4,
@@ -903,15 +927,17 @@ namespace PaperlessParaph
         /// </summary>
         private void saveButton_Click(object sender, EventArgs e)
         {
-            if (_pictureBox.Image != null)
+            if (_pictureBox != null && _pictureBox.Image != null)
             {
-                FormSaveFileDialog.Filter = "Jpeg Image|*.jpg,*.jpeg";
+                FormSaveFileDialog.Filter = "Jpeg Image|*.jpg;*.jpeg";
                 if (FormSaveFileDialog.ShowDialog() == DialogResult.OK)
                 {
-                    Image image = Imaging.ConvertImageToARGB(_pictureBox.Image);
-                    _selectedCanvas.DarwOnImage(image);
-                    // The file is always written in JPEG format, whatever extension is typed.
-                    image.Save(FormSaveFileDialog.FileName, System.Drawing.Imaging.ImageFormat.Jpeg);
+                    using (Image image = Imaging.ConvertImageToARGB(_pictureBox.Image))
+                    {
+                        _selectedCanvas.DarwOnImage(image);
+                        // The file is always written in JPEG format, whatever extension is typed.
+                        image.Save(FormSaveFileDialog.FileName, System.Drawing.Imaging.ImageFormat.Jpeg);
+                    }
                 }
             }
         }
@@ -920,11 +946,13 @@ namespace PaperlessParaph
 
         }
         /// <summary>
-        /// Reads the chosen file fully into memory and closes it before the ImageBox is made, so
-        /// the file is not held open. The inserted picture is placed at a fixed size.
+        /// Reads the chosen file fully into memory, for reading only, and closes it before the
+        /// ImageBox is made, so the file is not held open. The inserted picture is placed at a
+        /// fixed size.
         /// </summary>
         private void insertImageButton_Click(object sender, EventArgs e)
         {
+            if (_selectedCanvas == null) return;
             OpenFileDialog _image = new OpenFileDialog();
             if (_image.ShowDialog() == DialogResult.OK)
             {
@@ -932,11 +960,13 @@ namespace PaperlessParaph
                 MemoryStream mStream;
                 FileStream stream;
                 path = _image.FileName;
-                stream = new FileStream(path, FileMode.Open);
-                stream.Seek(0, SeekOrigin.Begin);
-                byte[] PhotoBuffer1 = new byte[stream.Length];
-                stream.Read(PhotoBuffer1, 0, (int)stream.Length);
-                stream.Close();
+                byte[] PhotoBuffer1;
+                using (stream = new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
+                {
+                    stream.Seek(0, SeekOrigin.Begin);
+                    PhotoBuffer1 = new byte[stream.Length];
+                    stream.Read(PhotoBuffer1, 0, (int)stream.Length);
+                }
                 mStream = new MemoryStream(PhotoBuffer1);
                 ActiveObject = null;
                 var imageBox = new ImageBox(mStream);
@@ -951,6 +981,7 @@ namespace PaperlessParaph
         /// </summary>
         private void insertTextButton_Click(object sender, EventArgs e)
         {
+            if (_selectedCanvas == null) return;
             ActiveObject = null;
             TypedText text = new TypedText();
             _selectedCanvas.SetObjectCreationMode(text);
@@ -986,6 +1017,7 @@ namespace PaperlessParaph
         }
         private void Rotate(bool right)
         {
+            if (_selectedCanvas == null) return;
             _selectedCanvas.Rotate(right);
             _page.Picture = Imaging.ToByte(_pictureBox.Image);
             updateZoom();
@@ -1013,6 +1045,7 @@ namespace PaperlessParaph
                     Messenger.Show("خطا!", ExceptionRapper.RapException(error), MessengerTypes.Exclamation,
                         MessengerButtons.OK);
                     FilePageDataProvider.CancelChanges();
+                    return;
                 }
                 AddPage(window.EditingPage);
             }
@@ -1046,6 +1079,7 @@ namespace PaperlessParaph
                     Messenger.Show("خطا!", ExceptionRapper.RapException(error), MessengerTypes.Exclamation,
                         MessengerButtons.OK);
                     FilePageDataProvider.CancelChanges();
+                    continue;
                 }
                 AddPage(filePage);
             }
@@ -1179,6 +1213,7 @@ namespace PaperlessParaph
             // sign button is reset. Otherwise a shape in progress could stay on that page.
             if (_selectedCanvas != null && _page.ID != content.Page.ID)
             {
+                isInMultiPartObjectCreationMode = false;
                 signToolStripButton.Text = "پاراف";
                 sampleObject = null;
                 _selectedCanvas.EndCreationMode();
@@ -1244,9 +1279,10 @@ namespace PaperlessParaph
             set
             {
                 // Only null may be assigned, which deactivates the selected object on the selected
-                // canvas. A selected canvas must exist.
+                // canvas, if a page has been entered.
                 if (value != null) throw new InvalidOperationException();
-                _selectedCanvas.DeactivateActiveParaphObject();
+                if (_selectedCanvas != null)
+                    _selectedCanvas.DeactivateActiveParaphObject();
             }
         }
 
@@ -1662,7 +1698,7 @@ namespace PaperlessParaph
             // 
             // FormSaveFileDialog
             // 
-            this.FormSaveFileDialog.Filter = "Bitmap Files|*.bmp|Jpeg Files|*.jpg,*.jpeg|PNG Files|*.png|WMF File|*.wmf|TIFF Files|*.tif,*.tiff|GIF Files|*.gif|EMF Files|*.emf";
+            this.FormSaveFileDialog.Filter = "Bitmap Files|*.bmp|Jpeg Files|*.jpg;*.jpeg|PNG Files|*.png|WMF File|*.wmf|TIFF Files|*.tif;*.tiff|GIF Files|*.gif|EMF Files|*.emf";
             // 
             // bar1
             // 

@@ -356,7 +356,7 @@ namespace PaperlessParaph
             // 
             // FormSaveFileDialog
             // 
-            this.FormSaveFileDialog.Filter = "Bitmap Files|*.bmp|Jpeg Files|*.jpg,*.jpeg|PNG Files|*.png|WMF File|*.wmf|TIFF Files|*.tif,*.tiff|GIF Files|*.gif|EMF Files|*.emf";
+            this.FormSaveFileDialog.Filter = "Bitmap Files|*.bmp|Jpeg Files|*.jpg;*.jpeg|PNG Files|*.png|WMF File|*.wmf|TIFF Files|*.tif;*.tiff|GIF Files|*.gif|EMF Files|*.emf";
             // 
             // bar1
             // 

@@ -296,6 +296,8 @@ namespace PaperlessParaph
 
             sampleSign = new Sign();
             initSampleSign();
+            if (signTransparensy != null)
+                sampleSign.Transparency = int.Parse(signTransparensy.ElementValue);
 
             // The loaded elements are only needed to build the samples. From here on the samples
             // hold the settings, and SaveSetting reads them back from the samples.
@@ -532,6 +534,12 @@ namespace PaperlessParaph
                 }
                 if (commonObject is IColorProperty)
                     currentColor = ((IColorProperty)commonObject).Color;
+                if (commonObject is TypedText)
+                {
+                    currentFont = ((TypedText)commonObject).Font;
+                    currentText = ((TypedText)commonObject).Text;
+                    fontProperty.Show(currentFont, currentText);
+                }
 
                 // All current values are worked out before any editor is assigned. If one of these
                 // assignments raises ValueChanged, the save it triggers writes a complete,
@@ -794,6 +802,7 @@ namespace PaperlessParaph
 
         private void Save()
         {
+            isInMultiPartObjectCreationMode = false;
             signToolStripButton.Text = "پاراف";
             sampleObject = null;
             // Creation mode is ended and the button label reset before the marks are read, so the
@@ -815,9 +824,10 @@ namespace PaperlessParaph
             catch (Exception ex)
             {
                 Messenger.Show("خطا!", ExceptionRapper.RapException(ex), MessengerTypes.Error, MessengerButtons.OK);
-                // After the error is shown, pending data changes are cancelled. The done marker
-                // below is set on both paths.
+                // After the error is shown, pending data changes are cancelled, and the done
+                // marker below is not shown.
                 FilePageDataProvider.CancelChanges();
+                return;
             }
 
             donePictureBox.Visible = true;
@@ -857,6 +867,7 @@ namespace PaperlessParaph
 
             e.Graphics.DrawImage(img, e.MarginBounds.Left,
                     e.MarginBounds.Top, img_width, img_height);
+            img.Dispose();
         }
 
         private void MakeGrayScaleButton_Click(object sender, EventArgs e)
@@ -932,6 +943,7 @@ namespace PaperlessParaph
             // The marked image goes through bytes and Base64 because StringToImage takes a Base64
             // string.
             image1.Image = Stimulsoft.Base.Drawing.StiImageConverter.StringToImage(Convert.ToBase64String(Imaging.ToByte(img)));
+            img.Dispose();
             image1.Name = "Image1";
             image1.Stretch = true;
             image1.Border = new Stimulsoft.Base.Drawing.StiBorder(Stimulsoft.Base.Drawing.StiBorderSides.None, Color.Black, 1, Stimulsoft.Base.Drawing.StiPenStyle.Solid, false, 4, new Stimulsoft.Base.Drawing.StiSolidBrush(Color.Black));
@@ -977,13 +989,15 @@ namespace PaperlessParaph
         {
             if (_pictureBox.Image != null)
             {
-                FormSaveFileDialog.Filter = "Jpeg Image|*.jpg,*.jpeg";
+                FormSaveFileDialog.Filter = "Jpeg Image|*.jpg;*.jpeg";
                 if (FormSaveFileDialog.ShowDialog() == DialogResult.OK)
                 {
                     // The file is written as JPEG whatever extension is typed.
-                    Image img = BRAVIREN.PersianUtils.ImageUtils.Imaging.ConvertImageToARGB(_pictureBox.Image);
-                    _selectedCanvas.DarwOnImage(img);
-                    img.Save(FormSaveFileDialog.FileName, System.Drawing.Imaging.ImageFormat.Jpeg);
+                    using (Image img = BRAVIREN.PersianUtils.ImageUtils.Imaging.ConvertImageToARGB(_pictureBox.Image))
+                    {
+                        _selectedCanvas.DarwOnImage(img);
+                        img.Save(FormSaveFileDialog.FileName, System.Drawing.Imaging.ImageFormat.Jpeg);
+                    }
                 }
             }
         }
@@ -999,13 +1013,15 @@ namespace PaperlessParaph
             if (dialog.ShowDialog() == DialogResult.OK)
             {
                 string fileName = dialog.FileName;
-                // The whole file is copied into memory, and the ImageBox gets a MemoryStream over
-                // that copy, so the file is closed before the object is placed.
-                FileStream fs = new FileStream(fileName, FileMode.Open);
-                fs.Seek(0, SeekOrigin.Begin);
-                byte[] binaryData = new byte[fs.Length];
-                fs.Read(binaryData, 0, (int)fs.Length);
-                fs.Close();
+                // The whole file is copied into memory, reading only, and the ImageBox gets a
+                // MemoryStream over that copy, so the file is closed before the object is placed.
+                byte[] binaryData;
+                using (FileStream fs = new FileStream(fileName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
+                {
+                    fs.Seek(0, SeekOrigin.Begin);
+                    binaryData = new byte[fs.Length];
+                    fs.Read(binaryData, 0, (int)fs.Length);
+                }
                 System.IO.MemoryStream memoryStream = new System.IO.MemoryStream(binaryData);
 
                 ActiveObject = null;

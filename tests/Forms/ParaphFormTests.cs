@@ -122,7 +122,17 @@ namespace Paraph.Tests
             ClickAt(_page, 20, 20);
             var text = (TypedText)Canvas.ActiveParaphObject;
             Assert.Contains(Get<Control>(_form, "fontProperty"), Get<GroupBox>(_form, "propertiesGroupBox").Controls.Cast<Control>());
-            Get<Control>(_form, "fontProperty").Controls.OfType<TextBox>().Single().Text = "سلام";
+            var textBox = Get<Control>(_form, "fontProperty").Controls.OfType<TextBox>().Single();
+            textBox.Text = "سلام";
+            Assert.Equal("سلام", text.Text);
+            Click(_form, "insertTextButton");
+            ClickAt(_page, 20, 80);
+            textBox.Text = "دو";
+            Click(_form, "arrowToolStripButton");
+            ClickAt(_page, 22, 25);
+            Assert.Equal("سلام", textBox.Text);
+            var fontButton = Get<Control>(_form, "fontProperty").Controls.OfType<Button>().Single();
+            Answering(fontButton.PerformClick, dialog => dialog.AcceptButton.PerformClick());
             Assert.Equal("سلام", text.Text);
         }
 
@@ -131,12 +141,30 @@ namespace Paraph.Tests
         {
             string file = Path.GetTempFileName();
             File.WriteAllBytes(file, Picture(Color.Red, 30, 20));
-            Answering(() => Click(_form, "insertImageButton"), form => ChooseFile(form, file));
+            using (new FileStream(file, FileMode.Open, FileAccess.Read, FileShare.Read))
+                Answering(() => Click(_form, "insertImageButton"), form => ChooseFile(form, file));
             ClickAt(_page, 40, 30);
             var image = (ImageBox)Canvas.ActiveParaphObject;
             Assert.False(image.IsResizable);
             Assert.Equal(Color.Red.ToArgb(), At(69, 49).ToArgb());
             Assert.Equal(Color.White.ToArgb(), At(71, 51).ToArgb());
+        }
+
+        [Fact]
+        public void ButtonsBeforeAnyPageIsEnteredDoNothing()
+        {
+            string file = Path.GetTempFileName();
+            File.WriteAllBytes(file, Picture(Color.Red, 30, 20));
+            foreach (var patient in new[] { NewPatient(), NewPatient(Picture(Color.White)) })
+                using (var form = new ParaphForm { Patient = patient })
+                {
+                    foreach (var button in new[] { "arrowToolStripButton", "lineToolStripButton", "boxToolStripButton",
+                        "circleToolStripButton", "signToolStripButton", "insertTextButton", "frontToolStripButton",
+                        "frontAllToolStripButton", "backToolStripButton", "backAllToolStripButton", "MakeGrayScaleButton", "saveButton" })
+                        Click(form, button);
+                    Answering(() => Click(form, "insertImageButton"), dialog => ChooseFile(dialog, file));
+                    ((Button)Get<ToolStripControlHost>(form, "rotateRightButton").Control).PerformClick();
+                }
         }
 
         [Fact]

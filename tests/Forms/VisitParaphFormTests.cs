@@ -29,6 +29,12 @@ namespace Paraph.Tests
                 Click(form, "boxToolStripButton");
                 Slide(Get<Control>(form, "transparencyProperty"), 5);
                 Drag(Pages(form)[0], 10, 10, 60, 60);
+                string file = Path.GetTempFileName();
+                File.WriteAllBytes(file, Picture(Color.Red, 30, 20));
+                using (new FileStream(file, FileMode.Open, FileAccess.Read, FileShare.Read))
+                    Answering(() => Click(form, "insertImageButton"), dialog => ChooseFile(dialog, file));
+                ClickAt(Pages(form)[0], 150, 110);
+                Assert.IsType<ImageBox>(Get<Canvas>(form, "_selectedCanvas").ActiveParaphObject);
                 Click(form, "SaveParaphButton");
                 Assert.True(Get<PictureBox>(form, "donePictureBox").Visible);
                 Dismissing(() => form.Close());

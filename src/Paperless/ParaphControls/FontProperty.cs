@@ -32,6 +32,16 @@ namespace Paperless.ParaphControls
             showFont();
         }
 
+        /// <summary>
+        /// Shows a selected text's font and text; only a changed text is raised.
+        /// </summary>
+        public void Show(Font font, string text)
+        {
+            _typedFont = font;
+            showFont();
+            _textBox.Text = text;
+        }
+
         private void showFont()
         {
             _fontButton.Text = "قلم: " + _typedFont.Name + " " + _typedFont.SizeInPoints;
