@@ -216,6 +216,7 @@ namespace BRAVIREN.DoctorsOffice.Paraph.Controls
                 catch (Exception ex)
                 {
                     Messenger.Show(Application.Current.FindResource("ErrorLabel").ToString(), ExceptionRapper.RapException(ex), MessengerTypes.Error, MessengerButtons.OK);
+                    FileAttachmentDataProvider.CancelChanges();
                 }
             }
         }

@@ -46,8 +46,8 @@ namespace BRAVIREN.DoctorsOffice.Paraph.Controls
             get { return canvas.ActiveParaphObject; }
             // Setting this property only deactivates the current object; any non-null value throws
             // InvalidOperationException, so callers write "ActiveObject = null" to mean "deselect
-            // whatever is active on the canvas".
-            set { if (value != null) throw (new InvalidOperationException()); canvas.DeactivateActiveParaphObject(); }
+            // whatever is active on the canvas", if a page is shown.
+            set { if (value != null) throw (new InvalidOperationException()); if (canvas != null) canvas.DeactivateActiveParaphObject(); }
         }
 
         #endregion
@@ -91,9 +91,8 @@ namespace BRAVIREN.DoctorsOffice.Paraph.Controls
 
 
         /// <summary>
-        /// These static fields mirror the dependency properties for all instances and hold their
-        /// type defaults until the first change callback runs. Registered defaults such as 12.0 or
-        /// 25 never reach them.
+        /// These static fields hold the last value set on any instance; the properties' getters
+        /// do not read them.
         /// </summary>
         static System.Windows.Media.FontFamily _objectFontFamily;
         static double _objectFontSize;
@@ -152,16 +151,15 @@ namespace BRAVIREN.DoctorsOffice.Paraph.Controls
                 loadedImage = img;
                 var pb = new System.Windows.Forms.PictureBox();
                 pb.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
-                // The PictureBox name is built from the page ID, and the page itself goes in Tag
-                // so that MouseEnter can recover which page is under the pointer.
+                // The PictureBox name is built from the page ID, and the page with its canvas goes
+                // in Tag so that MouseEnter can recover which page is under the pointer.
                 pb.Name = "pb" + page.ID;
                 pb.Image = img;
-                pb.Tag = page;
 
-                // Each shown page replaces this field with its own canvas, so after LoadPages the
-                // field refers to the last page's canvas. The tool methods and z-order methods act
-                // on that canvas only.
+                // Each shown page replaces this field with its own canvas until the pointer enters
+                // a page, which makes that page's canvas the one the tool and z-order methods use.
                 canvas = new ParaphManager.Canvas(pb);
+                pb.Tag = new Windows.FilePageContent(page, canvas);
                 canvas.ActiveParaphObjectChanged += new ParaphManager.ActiveParaphObjectChangedDelegate(canvas_ActiveParaphObjectChanged);
                 pb.MouseEnter += paraphPictureBox_MouseEnter;
                 ParaphManager.Canvas pageCanvas = canvas;
@@ -197,11 +195,20 @@ namespace BRAVIREN.DoctorsOffice.Paraph.Controls
 
         void paraphPictureBox_MouseEnter(object sender, EventArgs e)
         {
-            // The hovered PictureBox becomes the active box and its page becomes ActivePage. Only
-            // PictureBoxes created in ShowPage subscribe to this handler, so Tag always holds a
-            // FilePage.
+            // The hovered PictureBox becomes the active box, its page becomes ActivePage and its
+            // canvas the tools' canvas. Only PictureBoxes created in ShowPage subscribe to this
+            // handler, so Tag always holds a FilePageContent. Drawing on the page being left is
+            // stopped, as in ParaphForm.
             activeBox = sender as System.Windows.Forms.PictureBox;
-            ActivePage = activeBox.Tag as FilePage;
+            var content = (Windows.FilePageContent)activeBox.Tag;
+            if (canvas != content.PageConvas)
+            {
+                isInMultiPartObjectCreationMode = false;
+                sampleObject = null;
+                if (canvas != null) canvas.EndCreationMode();
+                canvas = content.PageConvas;
+            }
+            ActivePage = content.Page;
         }
 
         void canvas_ActiveParaphObjectChanged(ParaphManager.IParaphObject newActiveParaphObject)
@@ -299,6 +306,7 @@ namespace BRAVIREN.DoctorsOffice.Paraph.Controls
 
         public void FreeTool()
         {
+            isInMultiPartObjectCreationMode = false;
             sampleObject = null;
             ActiveObject = null;
 
@@ -308,6 +316,8 @@ namespace BRAVIREN.DoctorsOffice.Paraph.Controls
 
         public void LineTool()
         {
+            if (canvas == null) return;
+            isInMultiPartObjectCreationMode = false;
             ActiveObject = null;
             
             // Unlike the box and circle tools, which reuse one shared sample, each call creates a
@@ -328,6 +338,8 @@ namespace BRAVIREN.DoctorsOffice.Paraph.Controls
 
         public void BoxTool()
         {
+            if (canvas == null) return;
+            isInMultiPartObjectCreationMode = false;
             ActiveObject = null;
             sampleObject = sampleBox;
 
@@ -339,6 +351,8 @@ namespace BRAVIREN.DoctorsOffice.Paraph.Controls
 
         public void CycleTool()
         {
+            if (canvas == null) return;
+            isInMultiPartObjectCreationMode = false;
             ActiveObject = null;
             sampleObject = sampleCircle;
 
@@ -350,6 +364,7 @@ namespace BRAVIREN.DoctorsOffice.Paraph.Controls
 
         public void ImageTool()
         {
+            if (canvas == null) return;
            var dialog = new Microsoft.Win32.OpenFileDialog();            
             var result = dialog.ShowDialog();
             if (result == true)
@@ -359,14 +374,17 @@ namespace BRAVIREN.DoctorsOffice.Paraph.Controls
                 // The whole file is read into memory and the stream is closed before building the
                 // ImageBox, so the ImageBox receives its own MemoryStream rather than a stream on
                 // the open file.
-                FileStream fs = new FileStream(filename, FileMode.Open);
-                fs.Seek(0, SeekOrigin.Begin);
-                byte[] bytes = new byte[fs.Length];
-                fs.Read(bytes, 0, (int)fs.Length);
-                fs.Close();
+                byte[] bytes;
+                using (FileStream fs = new FileStream(filename, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
+                {
+                    fs.Seek(0, SeekOrigin.Begin);
+                    bytes = new byte[fs.Length];
+                    fs.Read(bytes, 0, (int)fs.Length);
+                }
 
                 MemoryStream ms = new System.IO.MemoryStream(bytes);
 
+                isInMultiPartObjectCreationMode = false;
                 ActiveObject = null;
                 var img = new BRAVIREN.ParaphManager.ImageBox(ms);
                 // Inserted pictures are created with IsResizable set to false.
@@ -377,6 +395,8 @@ namespace BRAVIREN.DoctorsOffice.Paraph.Controls
 
         public void TextTool()
         {
+            if (canvas == null) return;
+            isInMultiPartObjectCreationMode = false;
             ActiveObject = null;
             ParaphManager.TypedText t = new ParaphManager.TypedText();
 
@@ -386,7 +406,9 @@ namespace BRAVIREN.DoctorsOffice.Paraph.Controls
         public void SignTool()
         {
             // The sign button works as a toggle: the first call enters multi-part creation mode,
-            // and the next call ends creation on the canvas and clears the sample.
+            // and the next call ends creation on the canvas and clears the sample. Another tool or
+            // page starts the toggle again.
+            if (canvas == null) return;
             isInMultiPartObjectCreationMode = !isInMultiPartObjectCreationMode;
 
             if (isInMultiPartObjectCreationMode)
@@ -405,21 +427,25 @@ namespace BRAVIREN.DoctorsOffice.Paraph.Controls
 
         public void BringActiveObjectToFront()
         {
+            if (canvas == null) return;
             canvas.BringActiveParaphObjectToFront();
         }
 
         public void BringActiveObjectToTop()
         {
+            if (canvas == null) return;
             canvas.BringActiveParaphObjectToFrontAll();
         }
 
         public void SendActiveObjectToBack()
         {
+            if (canvas == null) return;
             canvas.SendActiveParaphObjectToBack();
         }
 
         public void SendActiveObjectToBottom()
         {
+            if (canvas == null) return;
             canvas.SendActiveParaphObjectToBackAll();
         }
 
@@ -429,13 +455,11 @@ namespace BRAVIREN.DoctorsOffice.Paraph.Controls
         #region Properties Handling
 
         /// <summary>
-        /// The getter reads a static field that the change callback updates, not GetValue. All
-        /// instances therefore share the last font set on any of them, and the getter returns the
-        /// field's default until a value is actually set.
+        /// The getters read this instance's values, with the registered defaults until set.
         /// </summary>
         public System.Windows.Media.FontFamily ObjectFont
         {
-            get { return _objectFontFamily; }
+            get { return (System.Windows.Media.FontFamily)GetValue(ObjectFontProperty); }
             set
             {
                 SetValue(ObjectFontProperty, value);
@@ -445,25 +469,25 @@ namespace BRAVIREN.DoctorsOffice.Paraph.Controls
 
         public double ObjectFontSize
         {
-            get { return _objectFontSize; }
+            get { return (double)GetValue(ObjectFontSizeProperty); }
             set { SetValue(ObjectFontSizeProperty, value); }
         }
 
         public Color ObjectFontColor
         {
-            get { return _objectFontColor; }
+            get { return (Color)GetValue(ObjectFontColorProperty); }
             set { SetValue(ObjectFontColorProperty, value); }
         }
 
         public int ObjectBrushSize
         {
-            get { return _objectBrushSize; }
+            get { return (int)GetValue(ObjectBrushSizeProperty); }
             set { SetValue(ObjectBrushSizeProperty, value); }
         }
 
         public int ObjectTransparency
         {
-            get { return _objectTransparency; }
+            get { return (int)GetValue(ObjectTransparencyProperty); }
             set { SetValue(ObjectTransparencyProperty, value); }
         }
 

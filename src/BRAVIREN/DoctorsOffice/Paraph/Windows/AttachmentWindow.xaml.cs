@@ -53,10 +53,9 @@ namespace BRAVIREN.DoctorsOffice.Paraph.Windows
                 }
                 catch (Exception ex)
                 {
-                    // If the write fails, the date and description are not filled in either.
+                    // If the write fails, the date and description are still filled in.
                     Messenger.Show(FindResource("ErrorLabel").ToString(), ExceptionRapper.RapException(ex)
                         , icon: MessengerTypes.Error);
-                    return;
                 }
 
                 
@@ -67,10 +66,11 @@ namespace BRAVIREN.DoctorsOffice.Paraph.Windows
         
         private void okButton_Click(object sender, RoutedEventArgs e)
         {
-            UpdateValue();
+            // A file that can't be read keeps the window open.
+            if (!UpdateValue())
+                return;
 
-            // This runs after UpdateValue, so it sees the name just read from disk. If that read
-            // failed, it sees the previous name.
+            // This runs after UpdateValue, so it sees the name just read from disk.
             if (string.IsNullOrWhiteSpace(_attach.FileName))
             {
                 Messenger.Show(FindResource("ErrorLabel").ToString()
@@ -82,12 +82,8 @@ namespace BRAVIREN.DoctorsOffice.Paraph.Windows
             DialogResult = true;
         }
 
-        private void UpdateValue()
+        private bool UpdateValue()
         {
-            // An empty editor is stored as an empty string, not null.
-            _attach.Description = descriptionTextEdit.Text??"";
-            _attach.Date = datePicker.EnSelectedDate;
-
             try
             {
                 var fileinfo = new FileInfo(filenameTextEdit.Text);
@@ -99,12 +95,15 @@ namespace BRAVIREN.DoctorsOffice.Paraph.Windows
             {
                 Messenger.Show(FindResource("ErrorLabel").ToString(), ExceptionRapper.RapException(ex)
                     , icon: MessengerTypes.Error);
-                return;
+                return false;
             }
 
-            // This is reached only when the file was read, and it records the current user on the
-            // attachment.
+            // This is reached only when the file was read, so a failed OK leaves the attachment as
+            // it was. An empty editor is stored as an empty string, not null.
+            _attach.Description = descriptionTextEdit.Text??"";
+            _attach.Date = datePicker.EnSelectedDate;
             _attach.UserID = UserAuthentication.Codes.UserAuthentication.CurrentUser.ID;
+            return true;
         }
 
         private void cancelButton_Click(object sender, RoutedEventArgs e)

@@ -56,12 +56,12 @@ namespace BRAVIREN.DoctorsOffice.Paraph.Windows
         }
 
         /// <summary>
-        /// UpdateValues runs before the file check, so the page's date, description, user and
-        /// registration time are written even when the dialog stays open on the error.
+        /// Only the file is worked out before the check; the page's date, description, user and
+        /// registration time are written once the file exists, so Cancel leaves the page as it was.
         /// </summary>
         private void okButton_Click(object sender, RoutedEventArgs e)
         {
-            UpdateValues();
+            UpdatePageType();
 
             if (!File.Exists(filename))
             {
@@ -73,6 +73,7 @@ namespace BRAVIREN.DoctorsOffice.Paraph.Windows
             {
                 // The picture is read from disk only on OK, so a file removed or replaced after it
                 // was chosen is caught here rather than at selection time.
+                UpdateValues();
                 _page.Picture = BRAVIREN.PersianUtils.ImageUtils.Imaging.ToByte(filename);
 
                 DialogResult = true;
