@@ -113,29 +113,29 @@ namespace PaperlessParaph
             if (boxColor == null)
                 sampleBox.Color = Color.LightGreen;
             else
-                sampleBox.Color = Color.FromArgb(int.Parse(boxColor.ElementValue.ToString()));
+                sampleBox.Color = Color.FromArgb(int.Parse(boxColor.ElementValue));
             if (boxTransparency == null)
                 sampleBox.Transparency = 150;
             else
-                sampleBox.Transparency = int.Parse(boxTransparency.ElementValue.ToString());
+                sampleBox.Transparency = int.Parse(boxTransparency.ElementValue);
             sampleCircle = new Circle();
             sampleCircle.SetStartPoint(30, 15);
             sampleCircle.SetEndPoint(180, 100);
             if (circleColor == null)
                 sampleCircle.Color = Color.LightBlue;
             else
-                sampleCircle.Color = Color.FromArgb(int.Parse(circleColor.ElementValue.ToString()));
+                sampleCircle.Color = Color.FromArgb(int.Parse(circleColor.ElementValue));
             if (circleTrasparency == null)
                 sampleCircle.Transparency = 150;
             else
-                sampleCircle.Transparency = int.Parse(circleTrasparency.ElementValue.ToString());
+                sampleCircle.Transparency = int.Parse(circleTrasparency.ElementValue);
             sampleLine = new Line();
             sampleLine.SetStartPoint(30, 55);
             sampleLine.SetEndPoint(180, 55);
             if (lineColor == null)
                 sampleLine.Color = Color.Yellow;
             else
-                sampleLine.Color = Color.FromArgb(int.Parse(lineColor.ElementValue.ToString()));
+                sampleLine.Color = Color.FromArgb(int.Parse(lineColor.ElementValue));
             if (lineTrasparency == null)
                 sampleLine.Transparency = 150;
             else
@@ -143,7 +143,7 @@ namespace PaperlessParaph
             if (lineWidth == null)
                 sampleLine.LineWidth = 25;
             else
-                sampleLine.LineWidth = int.Parse(lineWidth.ElementValue.ToString());
+                sampleLine.LineWidth = int.Parse(lineWidth.ElementValue);
             sampleSign = new Sign();
             initSampleSign();
             if (signTransparensy != null)
@@ -170,10 +170,10 @@ namespace PaperlessParaph
         private void initSampleSign()
         {
             if (signColor != null)
-                currentColor = Color.FromArgb(int.Parse(signColor.ElementValue.ToString()));
+                currentColor = Color.FromArgb(int.Parse(signColor.ElementValue));
             sampleSign.Color = currentColor;
             if (signWidth != null)
-                currentLineWidth = int.Parse(signWidth.ElementValue.ToString());
+                currentLineWidth = int.Parse(signWidth.ElementValue);
             sampleSign.LineWidth = currentLineWidth;
             // Old parts are removed first, so repeated calls do not pile up copies of the same
             // stroke.
@@ -285,7 +285,7 @@ namespace PaperlessParaph
                         transparencyProperty.Transparency = int.Parse(circleTrasparency.ElementValue);
 
                     if (circleColor != null)
-                        colorProperty.Color = Color.FromArgb(int.Parse(circleColor.ElementValue)); ;
+                        colorProperty.Color = Color.FromArgb(int.Parse(circleColor.ElementValue));
 
                     break;
 
@@ -723,7 +723,7 @@ namespace PaperlessParaph
             }
         }
 
-        private void toolStripButton1_Click(object sender, EventArgs e)
+        private void SaveParaphButton_Click(object sender, EventArgs e)
         {
             Save();
         }
@@ -866,7 +866,7 @@ namespace PaperlessParaph
                 // covers the whole sheet. The 19 x 27.7 rectangle is only its starting size.
                 newPage.PageHeight = 29.7;
                 newPage.PageWidth = 21;
-                newPage.Border = new StiBorder(StiBorderSides.None, Color.Black, (double)2, StiPenStyle.Solid, false, 4,
+                newPage.Border = new StiBorder(StiBorderSides.None, Color.Black, 2, StiPenStyle.Solid, false, 4,
                     new StiSolidBrush(Color.Black));
                 newPage.Brush = new StiSolidBrush(Color.Transparent);
                 newPage.ExcelSheetValue = null;
@@ -953,21 +953,21 @@ namespace PaperlessParaph
         private void insertImageButton_Click(object sender, EventArgs e)
         {
             if (_selectedCanvas == null) return;
-            OpenFileDialog _image = new OpenFileDialog();
-            if (_image.ShowDialog() == DialogResult.OK)
+            OpenFileDialog dialog = new OpenFileDialog();
+            if (dialog.ShowDialog() == DialogResult.OK)
             {
                 string path;
                 MemoryStream mStream;
                 FileStream stream;
-                path = _image.FileName;
-                byte[] PhotoBuffer1;
+                path = dialog.FileName;
+                byte[] photoBuffer;
                 using (stream = new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
                 {
                     stream.Seek(0, SeekOrigin.Begin);
-                    PhotoBuffer1 = new byte[stream.Length];
-                    stream.Read(PhotoBuffer1, 0, (int)stream.Length);
+                    photoBuffer = new byte[stream.Length];
+                    stream.Read(photoBuffer, 0, (int)stream.Length);
                 }
-                mStream = new MemoryStream(PhotoBuffer1);
+                mStream = new MemoryStream(photoBuffer);
                 ActiveObject = null;
                 var imageBox = new ImageBox(mStream);
                 imageBox.IsResizable = false;
@@ -1136,8 +1136,8 @@ namespace PaperlessParaph
         private int IX = 0;
         private int IY = 0;
         private bool HasUserSign = false;
-        private int W = 673;
-        private int H = 150;
+        private int W = w;
+        private int H = h;
 
         public bool CanInsert = true;
         public bool CanEdit = true;
@@ -1642,7 +1642,7 @@ namespace PaperlessParaph
             this.SaveParaphButton.Name = "SaveParaphButton";
             this.SaveParaphButton.Size = new System.Drawing.Size(23, 22);
             this.SaveParaphButton.Text = "ثبت پاراف";
-            this.SaveParaphButton.Click += new System.EventHandler(this.toolStripButton1_Click);
+            this.SaveParaphButton.Click += new System.EventHandler(this.SaveParaphButton_Click);
             // 
             // samplePictureBox
             // 

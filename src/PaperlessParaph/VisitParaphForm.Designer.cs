@@ -300,7 +300,7 @@ namespace PaperlessParaph
             this.SaveParaphButton.Name = "SaveParaphButton";
             this.SaveParaphButton.Size = new System.Drawing.Size(23, 22);
             this.SaveParaphButton.Text = "ثبت پاراف";
-            this.SaveParaphButton.Click += new System.EventHandler(this.toolStripButton1_Click);
+            this.SaveParaphButton.Click += new System.EventHandler(this.SaveParaphButton_Click);
             // 
             // samplePictureBox
             // 
@@ -494,8 +494,8 @@ namespace PaperlessParaph
             this.RightToLeft = System.Windows.Forms.RightToLeft.Yes;
             this.Text = "ویزیت";
             this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.VisitParaphForm_FormClosing);
-            this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.ParaphForm_FormClosed);
-            this.Load += new System.EventHandler(this.ParaphForm_Load);
+            this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.VisitParaphForm_FormClosed);
+            this.Load += new System.EventHandler(this.VisitParaphForm_Load);
             this.propertiesPanel.ResumeLayout(false);
             this.propertiesPanel.PerformLayout();
             ((System.ComponentModel.ISupportInitialize)(this.donePictureBox)).EndInit();

@@ -257,12 +257,12 @@ namespace PaperlessParaph
             if (boxColor == null)
                 sampleBox.Color = Color.LightGreen;
             else
-                sampleBox.Color = Color.FromArgb(int.Parse(boxColor.ElementValue.ToString()));
+                sampleBox.Color = Color.FromArgb(int.Parse(boxColor.ElementValue));
             // With no stored setting, every shape starts at transparency 150.
             if (boxTransparency == null)
                 sampleBox.Transparency = 150;
             else
-                sampleBox.Transparency = int.Parse(boxTransparency.ElementValue.ToString());
+                sampleBox.Transparency = int.Parse(boxTransparency.ElementValue);
 
 
             sampleCircle = new Circle();
@@ -271,11 +271,11 @@ namespace PaperlessParaph
             if (circleColor == null)
                 sampleCircle.Color = Color.LightBlue;
             else
-                sampleCircle.Color = Color.FromArgb(int.Parse(circleColor.ElementValue.ToString()));
+                sampleCircle.Color = Color.FromArgb(int.Parse(circleColor.ElementValue));
             if (circleTrasparency == null)
                 sampleCircle.Transparency = 150;
             else
-                sampleCircle.Transparency = int.Parse(circleTrasparency.ElementValue.ToString());
+                sampleCircle.Transparency = int.Parse(circleTrasparency.ElementValue);
 
             sampleLine = new Line();
             sampleLine.SetStartPoint(30, 55);
@@ -283,7 +283,7 @@ namespace PaperlessParaph
             if (lineColor == null)
                 sampleLine.Color = Color.Yellow;
             else
-                sampleLine.Color = Color.FromArgb(int.Parse(lineColor.ElementValue.ToString()));
+                sampleLine.Color = Color.FromArgb(int.Parse(lineColor.ElementValue));
             if (lineTrasparency == null)
                 sampleLine.Transparency = 150;
             else
@@ -292,7 +292,7 @@ namespace PaperlessParaph
             if (lineWidth == null)
                 sampleLine.LineWidth = 25;
             else
-                sampleLine.LineWidth = int.Parse(lineWidth.ElementValue.ToString());
+                sampleLine.LineWidth = int.Parse(lineWidth.ElementValue);
 
             sampleSign = new Sign();
             initSampleSign();
@@ -318,10 +318,10 @@ namespace PaperlessParaph
             // signColor is non-null only during construction, before initSampleObjects clears it.
             // A stored sign color therefore also becomes the starting currentColor for every tool.
             if (signColor != null)
-                currentColor = Color.FromArgb(int.Parse(signColor.ElementValue.ToString()));
+                currentColor = Color.FromArgb(int.Parse(signColor.ElementValue));
             sampleSign.Color = currentColor;
             if (signWidth != null)
-                currentLineWidth = int.Parse(signWidth.ElementValue.ToString());
+                currentLineWidth = int.Parse(signWidth.ElementValue);
             sampleSign.LineWidth = currentLineWidth;
             // Parts are cleared before the fixed stroke is added again, so repeated calls from
             // savePropertiesValues leave exactly one stroke in the preview.
@@ -620,12 +620,12 @@ namespace PaperlessParaph
         {
         }
 
-        private void ParaphForm_Load(object sender, EventArgs e)
+        private void VisitParaphForm_Load(object sender, EventArgs e)
         {
             paraphToolStrip.Enabled = true;
         }
 
-        private void ParaphForm_FormClosed(object sender, FormClosedEventArgs e)
+        private void VisitParaphForm_FormClosed(object sender, FormClosedEventArgs e)
         {
             SaveSetting();
         }
@@ -795,7 +795,7 @@ namespace PaperlessParaph
 
         }
 
-        private void toolStripButton1_Click(object sender, EventArgs e)
+        private void SaveParaphButton_Click(object sender, EventArgs e)
         {
             Save();
         }
@@ -859,8 +859,8 @@ namespace PaperlessParaph
                 (img_height > e.MarginBounds.Height))
             {
                 float ratio = Math.Min(
-                  (float)e.MarginBounds.Width / (float)img_width,
-                  (float)e.MarginBounds.Height / (float)img_height);
+                  e.MarginBounds.Width / (float)img_width,
+                  e.MarginBounds.Height / (float)img_height);
                 img_width = (int)(ratio * img_width);
                 img_height = (int)(ratio * img_height);
             }
