@@ -36,7 +36,7 @@ namespace BRAVIREN.DoctorsOffice.Paraph.Controls
             _patient = patient;
         }
 
-        private void DXWindow_Loaded(object sender, RoutedEventArgs e)
+        private void UserControl_Loaded(object sender, RoutedEventArgs e)
         {
             // The list is loaded here instead of in the constructor, and it is fetched again every
             // time the control raises Loaded.
@@ -65,16 +65,16 @@ namespace BRAVIREN.DoctorsOffice.Paraph.Controls
             }
         }
 
-        private void TableView_FocusedRowChanged_1(object sender, FocusedRowChangedEventArgs e)
+        private void TableView_FocusedRowChanged(object sender, FocusedRowChangedEventArgs e)
         {
             // Hide the store-back button on every focus change, because tempFilename still points
             // at the previous row's copy and saving it would write that file into the newly
             // focused attachment.
-            _attach = e.NewRow == null ? null : e.NewRow as FileAttachment;
+            _attach = e.NewRow as FileAttachment;
             btnOpen.IsVisible = false;
         }
 
-        private void doctorView_KeyDown(object sender, KeyEventArgs e)
+        private void TableView_KeyDown(object sender, KeyEventArgs e)
         {
             switch (e.Key)
             {
@@ -122,7 +122,7 @@ namespace BRAVIREN.DoctorsOffice.Paraph.Controls
                 Messenger.Show("توقف عمليات!", "پیوستی براي نمايش وجود ندارد!!!", MessengerTypes.Warning, MessengerButtons.OK);
         }
 
-        private void doctorView_MouseDoubleClick(object sender, MouseButtonEventArgs e)
+        private void TableView_MouseDoubleClick(object sender, MouseButtonEventArgs e)
         {
             OpenAttachment();
         }
@@ -221,12 +221,12 @@ namespace BRAVIREN.DoctorsOffice.Paraph.Controls
             }
         }
 
-        private void btnSave_ItemClick(object sender, ItemClickEventArgs e)
+        private void btnSaveAll_ItemClick(object sender, ItemClickEventArgs e)
         {
-            SaveCurrentAttachment();
+            SaveAllAttachments();
         }
 
-        private void SaveCurrentAttachment()
+        private void SaveAllAttachments()
         {
             // An empty or not yet loaded list shows a warning instead of opening the folder
             // dialog.
@@ -235,7 +235,7 @@ namespace BRAVIREN.DoctorsOffice.Paraph.Controls
                 string directoryPath;
                 using (var folderBrowserDialog = new System.Windows.Forms.FolderBrowserDialog())
                 {
-                    folderBrowserDialog.Description = "انتخاب مسیر"; ;
+                    folderBrowserDialog.Description = "انتخاب مسیر";
                     folderBrowserDialog.ShowNewFolderButton = true;
                     System.Windows.Forms.DialogResult res = folderBrowserDialog.ShowDialog();
                     if (res == System.Windows.Forms.DialogResult.OK)
@@ -271,7 +271,7 @@ namespace BRAVIREN.DoctorsOffice.Paraph.Controls
         /// This exports only the focused attachment. If that attachment's Content is null, nothing
         /// is written and no message is shown.
         /// </summary>
-        private void btnSaveAll_ItemClick(object sender, ItemClickEventArgs e)
+        private void btnSave_ItemClick(object sender, ItemClickEventArgs e)
         {
             if (_attach != null)
             {
@@ -280,7 +280,7 @@ namespace BRAVIREN.DoctorsOffice.Paraph.Controls
                     string directoryPath;
                     using (var folderBrowserDialog = new System.Windows.Forms.FolderBrowserDialog())
                     {
-                        folderBrowserDialog.Description = "انتخاب مسیر"; ;
+                        folderBrowserDialog.Description = "انتخاب مسیر";
                         folderBrowserDialog.ShowNewFolderButton = true;
                         System.Windows.Forms.DialogResult res = folderBrowserDialog.ShowDialog();
                         if (res == System.Windows.Forms.DialogResult.OK)

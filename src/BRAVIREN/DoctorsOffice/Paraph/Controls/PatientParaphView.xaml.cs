@@ -497,40 +497,30 @@ namespace BRAVIREN.DoctorsOffice.Paraph.Controls
 
         private static void OnFontPropertyChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
-            var ParaphObject = d as PatientParaphView;
-            var valuePropertyValue = (System.Windows.Media.FontFamily)e.NewValue;
             // The value is stored in a field shared by every PatientParaphView, and the instance
             // in d is not used.
-            _objectFontFamily = valuePropertyValue;
+            _objectFontFamily = (System.Windows.Media.FontFamily)e.NewValue;
         }
 
 
         private static void OnFontSizePropertyChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
-            var ParaphObject = d as PatientParaphView;
-            var valuePropertyValue = (double)e.NewValue;
-            _objectFontSize = valuePropertyValue;
+            _objectFontSize = (double)e.NewValue;
         }
 
         private static void OnFontColorPropertyChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
-            var ParaphObject = d as PatientParaphView;
-            var valuePropertyValue = (Color)e.NewValue;
-            _objectFontColor = valuePropertyValue;
+            _objectFontColor = (Color)e.NewValue;
         }
 
         private static void OnBrushSizePropertyChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
-            var ParaphObject = d as PatientParaphView;
-            var valuePropertyValue = (int)e.NewValue;
-            _objectBrushSize = valuePropertyValue;
+            _objectBrushSize = (int)e.NewValue;
         }
 
         private static void OnTransparencyPropertyChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
-            var ParaphObject = d as PatientParaphView;
-            var valuePropertyValue = (int)e.NewValue;
-            _objectTransparency = valuePropertyValue;
+            _objectTransparency = (int)e.NewValue;
         }
 
         #endregion

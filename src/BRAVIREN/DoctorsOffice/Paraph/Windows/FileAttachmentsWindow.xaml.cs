@@ -83,15 +83,15 @@ namespace BRAVIREN.DoctorsOffice.Paraph.Windows
             }
         }
 
-        private void TableView_FocusedRowChanged_1(object sender, FocusedRowChangedEventArgs e)
+        private void TableView_FocusedRowChanged(object sender, FocusedRowChangedEventArgs e)
         {
             // Changing the focused row hides the store-back button, since the opened temp copy
             // belongs to the previously focused attachment.
-            _attach = e.NewRow == null ? null : e.NewRow as FileAttachment;
+            _attach = e.NewRow as FileAttachment;
             btnOpen.IsVisible = false;
         }
 
-        private void doctorView_KeyDown(object sender, System.Windows.Input.KeyEventArgs e)
+        private void TableView_KeyDown(object sender, System.Windows.Input.KeyEventArgs e)
         {
             switch (e.Key)
             {
@@ -130,7 +130,7 @@ namespace BRAVIREN.DoctorsOffice.Paraph.Windows
             else Messenger.Show("توقف عمليات!", "پیوستی براي نمايش وجود ندارد!!!", MessengerTypes.Stop);
         }
 
-        private void doctorView_MouseDoubleClick(object sender, MouseButtonEventArgs e)
+        private void TableView_MouseDoubleClick(object sender, MouseButtonEventArgs e)
         {
             OpenAttachment();
         }
@@ -231,12 +231,12 @@ namespace BRAVIREN.DoctorsOffice.Paraph.Windows
             }
         }
 
-        private void btnSave_ItemClick(object sender, ItemClickEventArgs e)
+        private void btnSaveAll_ItemClick(object sender, ItemClickEventArgs e)
         {
-            SaveCurrentAttachment();
+            SaveAllAttachments();
         }
 
-        private void SaveCurrentAttachment()
+        private void SaveAllAttachments()
         {
             // Writes every loaded attachment into one chosen folder, overwriting same-named files.
             // _attachments must have been loaded, so this needs a patient.
@@ -278,7 +278,7 @@ namespace BRAVIREN.DoctorsOffice.Paraph.Windows
             else Messenger.Show("توقف عمليات!", "پیوستی براي ذخیره وجود ندارد!!!", MessengerTypes.Stop);
         }
 
-        private void btnSaveAll_ItemClick(object sender, ItemClickEventArgs e)
+        private void btnSave_ItemClick(object sender, ItemClickEventArgs e)
         {
             // Writes only the focused attachment; an attachment with no content is skipped
             // silently.

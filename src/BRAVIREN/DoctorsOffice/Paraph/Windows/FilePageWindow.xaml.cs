@@ -104,7 +104,7 @@ namespace BRAVIREN.DoctorsOffice.Paraph.Windows
         }
         #endregion
 
-        private void DXWindow_Loaded_1(object sender, RoutedEventArgs e)
+        private void DXWindow_Loaded(object sender, RoutedEventArgs e)
         {
             UpdateUI();
         }
